@@ -1,0 +1,8 @@
+using EmergencyShutdown.Shared.MVVM.Models;
+
+namespace EmergencyShutdown.Shared.Mailing
+{
+	class Replacer
+	{
+	}
+}

@@ -1,0 +1,31 @@
+using EmergencyShutdown.Shared.MVVM.Models;
+using System.Linq;
+using EmergencyShutdown.Shared.Mailing;
+using EmergencyShutdown.Shared.vSphere;
+
+namespace EmergencyShutdown.WindowsService.Monitoring
+{
+    public class HostMonitor : ConnectionMonitor
+    {
+        public HostMonitor(Host host) : base(host, MailDefinitionFactory.MailEvent.HostMonitorConnectionFailure)
+        {}
+
+        protected override BaseSession GetSession()
+        {
+            return new HostSession((Host)CredentialsWithUrlInstance, testConnectionOnly: false);
+        }
+
+        protected override bool IsExistingSessionConnected()
+        {
+            var host = (Host)CredentialsWithUrlInstance;
+            var hostTask = HypnOsTaskManager.HostTaskDictionary.Keys.FirstOrDefault(h =>
+                h.InternetProtocolAddress == host.InternetProtocolAddress);
+            if (hostTask == null)
+            {
+                return false;
+            }
+
+            return hostTask.State == Host.HostState.Connected;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace EmergencyShutdown.WindowsService
+{
+    public struct ShutdownTierResponse
+    {
+        public bool IsShutdownCanceled;
+        public bool RetryShutdownTier;
+
+        public ShutdownTierResponse(bool isShutdownCanceledArg, bool retryShutdownTierArg)
+        {
+            IsShutdownCanceled = isShutdownCanceledArg;
+            RetryShutdownTier = retryShutdownTierArg;
+        }
+    }
+}
