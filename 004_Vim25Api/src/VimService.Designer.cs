@@ -11,8 +11,9 @@ namespace Vim25Api {
             add {
                 ComputeDiskPartitionInfoCompletedEventHandler ComputeDiskPartitionInfoCompletedCopy = this.ty;
                 ComputeDiskPartitionInfoCompletedEventHandler ComputeDiskPartitionInfoCompleted2;
+                ComputeDiskPartitionInfoCompletedEventHandler ComputeDiskPartitionInfoCompleted3;
                 do {
-                    ComputeDiskPartitionInfoCompletedEventHandler ComputeDiskPartitionInfoCompleted3 = ComputeDiskPartitionInfoCompletedCopy;
+                    ComputeDiskPartitionInfoCompleted3 = ComputeDiskPartitionInfoCompletedCopy;
                     ComputeDiskPartitionInfoCompleted2 = ((ComputeDiskPartitionInfoCompletedEventHandler)(System.Delegate.Combine(ComputeDiskPartitionInfoCompleted3, value)));
                     ComputeDiskPartitionInfoCompletedCopy = System.Threading.Interlocked.CompareExchange<ComputeDiskPartitionInfoCompletedEventHandler>(ref this.ty, ComputeDiskPartitionInfoCompleted2, ComputeDiskPartitionInfoCompleted3);
                 }
@@ -21,8 +22,9 @@ namespace Vim25Api {
             remove {
                 ComputeDiskPartitionInfoCompletedEventHandler ComputeDiskPartitionInfoCompletedCopy = this.ty;
                 ComputeDiskPartitionInfoCompletedEventHandler ComputeDiskPartitionInfoCompleted2;
+                ComputeDiskPartitionInfoCompletedEventHandler ComputeDiskPartitionInfoCompleted3;
                 do {
-                    ComputeDiskPartitionInfoCompletedEventHandler ComputeDiskPartitionInfoCompleted3 = ComputeDiskPartitionInfoCompletedCopy;
+                    ComputeDiskPartitionInfoCompleted3 = ComputeDiskPartitionInfoCompletedCopy;
                     ComputeDiskPartitionInfoCompleted2 = ((ComputeDiskPartitionInfoCompletedEventHandler)(System.Delegate.Remove(ComputeDiskPartitionInfoCompleted3, value)));
                     ComputeDiskPartitionInfoCompletedCopy = System.Threading.Interlocked.CompareExchange<ComputeDiskPartitionInfoCompletedEventHandler>(ref this.ty, ComputeDiskPartitionInfoCompleted2, ComputeDiskPartitionInfoCompleted3);
                 }
@@ -34,8 +36,9 @@ namespace Vim25Api {
             add {
                 ComputeDiskPartitionInfoForResizeCompletedEventHandler ComputeDiskPartitionInfoForResizeCompletedCopy = this.tz;
                 ComputeDiskPartitionInfoForResizeCompletedEventHandler ComputeDiskPartitionInfoForResizeCompleted2;
+                ComputeDiskPartitionInfoForResizeCompletedEventHandler ComputeDiskPartitionInfoForResizeCompleted3;
                 do {
-                    ComputeDiskPartitionInfoForResizeCompletedEventHandler ComputeDiskPartitionInfoForResizeCompleted3 = ComputeDiskPartitionInfoForResizeCompletedCopy;
+                    ComputeDiskPartitionInfoForResizeCompleted3 = ComputeDiskPartitionInfoForResizeCompletedCopy;
                     ComputeDiskPartitionInfoForResizeCompleted2 = ((ComputeDiskPartitionInfoForResizeCompletedEventHandler)(System.Delegate.Combine(ComputeDiskPartitionInfoForResizeCompleted3, value)));
                     ComputeDiskPartitionInfoForResizeCompletedCopy = System.Threading.Interlocked.CompareExchange<ComputeDiskPartitionInfoForResizeCompletedEventHandler>(ref this.tz, ComputeDiskPartitionInfoForResizeCompleted2, ComputeDiskPartitionInfoForResizeCompleted3);
                 }
@@ -44,8 +47,9 @@ namespace Vim25Api {
             remove {
                 ComputeDiskPartitionInfoForResizeCompletedEventHandler ComputeDiskPartitionInfoForResizeCompletedCopy = this.tz;
                 ComputeDiskPartitionInfoForResizeCompletedEventHandler ComputeDiskPartitionInfoForResizeCompleted2;
+                ComputeDiskPartitionInfoForResizeCompletedEventHandler ComputeDiskPartitionInfoForResizeCompleted3;
                 do {
-                    ComputeDiskPartitionInfoForResizeCompletedEventHandler ComputeDiskPartitionInfoForResizeCompleted3 = ComputeDiskPartitionInfoForResizeCompletedCopy;
+                    ComputeDiskPartitionInfoForResizeCompleted3 = ComputeDiskPartitionInfoForResizeCompletedCopy;
                     ComputeDiskPartitionInfoForResizeCompleted2 = ((ComputeDiskPartitionInfoForResizeCompletedEventHandler)(System.Delegate.Remove(ComputeDiskPartitionInfoForResizeCompleted3, value)));
                     ComputeDiskPartitionInfoForResizeCompletedCopy = System.Threading.Interlocked.CompareExchange<ComputeDiskPartitionInfoForResizeCompletedEventHandler>(ref this.tz, ComputeDiskPartitionInfoForResizeCompleted2, ComputeDiskPartitionInfoForResizeCompleted3);
                 }
@@ -57,8 +61,9 @@ namespace Vim25Api {
             add {
                 UpdateDiskPartitionsCompletedEventHandler UpdateDiskPartitionsCompletedCopy = this.ua;
                 UpdateDiskPartitionsCompletedEventHandler UpdateDiskPartitionsCompleted2;
+                UpdateDiskPartitionsCompletedEventHandler UpdateDiskPartitionsCompleted3;
                 do {
-                    UpdateDiskPartitionsCompletedEventHandler UpdateDiskPartitionsCompleted3 = UpdateDiskPartitionsCompletedCopy;
+                    UpdateDiskPartitionsCompleted3 = UpdateDiskPartitionsCompletedCopy;
                     UpdateDiskPartitionsCompleted2 = ((UpdateDiskPartitionsCompletedEventHandler)(System.Delegate.Combine(UpdateDiskPartitionsCompleted3, value)));
                     UpdateDiskPartitionsCompletedCopy = System.Threading.Interlocked.CompareExchange<UpdateDiskPartitionsCompletedEventHandler>(ref this.ua, UpdateDiskPartitionsCompleted2, UpdateDiskPartitionsCompleted3);
                 }
@@ -67,8 +72,9 @@ namespace Vim25Api {
             remove {
                 UpdateDiskPartitionsCompletedEventHandler UpdateDiskPartitionsCompletedCopy = this.ua;
                 UpdateDiskPartitionsCompletedEventHandler UpdateDiskPartitionsCompleted2;
+                UpdateDiskPartitionsCompletedEventHandler UpdateDiskPartitionsCompleted3;
                 do {
-                    UpdateDiskPartitionsCompletedEventHandler UpdateDiskPartitionsCompleted3 = UpdateDiskPartitionsCompletedCopy;
+                    UpdateDiskPartitionsCompleted3 = UpdateDiskPartitionsCompletedCopy;
                     UpdateDiskPartitionsCompleted2 = ((UpdateDiskPartitionsCompletedEventHandler)(System.Delegate.Remove(UpdateDiskPartitionsCompleted3, value)));
                     UpdateDiskPartitionsCompletedCopy = System.Threading.Interlocked.CompareExchange<UpdateDiskPartitionsCompletedEventHandler>(ref this.ua, UpdateDiskPartitionsCompleted2, UpdateDiskPartitionsCompleted3);
                 }
@@ -80,8 +86,9 @@ namespace Vim25Api {
             add {
                 FormatVmfsCompletedEventHandler FormatVmfsCompletedCopy = this.ub;
                 FormatVmfsCompletedEventHandler FormatVmfsCompleted2;
+                FormatVmfsCompletedEventHandler FormatVmfsCompleted3;
                 do {
-                    FormatVmfsCompletedEventHandler FormatVmfsCompleted3 = FormatVmfsCompletedCopy;
+                    FormatVmfsCompleted3 = FormatVmfsCompletedCopy;
                     FormatVmfsCompleted2 = ((FormatVmfsCompletedEventHandler)(System.Delegate.Combine(FormatVmfsCompleted3, value)));
                     FormatVmfsCompletedCopy = System.Threading.Interlocked.CompareExchange<FormatVmfsCompletedEventHandler>(ref this.ub, FormatVmfsCompleted2, FormatVmfsCompleted3);
                 }
@@ -90,8 +97,9 @@ namespace Vim25Api {
             remove {
                 FormatVmfsCompletedEventHandler FormatVmfsCompletedCopy = this.ub;
                 FormatVmfsCompletedEventHandler FormatVmfsCompleted2;
+                FormatVmfsCompletedEventHandler FormatVmfsCompleted3;
                 do {
-                    FormatVmfsCompletedEventHandler FormatVmfsCompleted3 = FormatVmfsCompletedCopy;
+                    FormatVmfsCompleted3 = FormatVmfsCompletedCopy;
                     FormatVmfsCompleted2 = ((FormatVmfsCompletedEventHandler)(System.Delegate.Remove(FormatVmfsCompleted3, value)));
                     FormatVmfsCompletedCopy = System.Threading.Interlocked.CompareExchange<FormatVmfsCompletedEventHandler>(ref this.ub, FormatVmfsCompleted2, FormatVmfsCompleted3);
                 }
@@ -103,8 +111,9 @@ namespace Vim25Api {
             add {
                 MountVmfsVolumeCompletedEventHandler MountVmfsVolumeCompletedCopy = this.uc;
                 MountVmfsVolumeCompletedEventHandler MountVmfsVolumeCompleted2;
+                MountVmfsVolumeCompletedEventHandler MountVmfsVolumeCompleted3;
                 do {
-                    MountVmfsVolumeCompletedEventHandler MountVmfsVolumeCompleted3 = MountVmfsVolumeCompletedCopy;
+                    MountVmfsVolumeCompleted3 = MountVmfsVolumeCompletedCopy;
                     MountVmfsVolumeCompleted2 = ((MountVmfsVolumeCompletedEventHandler)(System.Delegate.Combine(MountVmfsVolumeCompleted3, value)));
                     MountVmfsVolumeCompletedCopy = System.Threading.Interlocked.CompareExchange<MountVmfsVolumeCompletedEventHandler>(ref this.uc, MountVmfsVolumeCompleted2, MountVmfsVolumeCompleted3);
                 }
@@ -113,8 +122,9 @@ namespace Vim25Api {
             remove {
                 MountVmfsVolumeCompletedEventHandler MountVmfsVolumeCompletedCopy = this.uc;
                 MountVmfsVolumeCompletedEventHandler MountVmfsVolumeCompleted2;
+                MountVmfsVolumeCompletedEventHandler MountVmfsVolumeCompleted3;
                 do {
-                    MountVmfsVolumeCompletedEventHandler MountVmfsVolumeCompleted3 = MountVmfsVolumeCompletedCopy;
+                    MountVmfsVolumeCompleted3 = MountVmfsVolumeCompletedCopy;
                     MountVmfsVolumeCompleted2 = ((MountVmfsVolumeCompletedEventHandler)(System.Delegate.Remove(MountVmfsVolumeCompleted3, value)));
                     MountVmfsVolumeCompletedCopy = System.Threading.Interlocked.CompareExchange<MountVmfsVolumeCompletedEventHandler>(ref this.uc, MountVmfsVolumeCompleted2, MountVmfsVolumeCompleted3);
                 }
@@ -126,8 +136,9 @@ namespace Vim25Api {
             add {
                 UnmountVmfsVolumeCompletedEventHandler UnmountVmfsVolumeCompletedCopy = this.ud;
                 UnmountVmfsVolumeCompletedEventHandler UnmountVmfsVolumeCompleted2;
+                UnmountVmfsVolumeCompletedEventHandler UnmountVmfsVolumeCompleted3;
                 do {
-                    UnmountVmfsVolumeCompletedEventHandler UnmountVmfsVolumeCompleted3 = UnmountVmfsVolumeCompletedCopy;
+                    UnmountVmfsVolumeCompleted3 = UnmountVmfsVolumeCompletedCopy;
                     UnmountVmfsVolumeCompleted2 = ((UnmountVmfsVolumeCompletedEventHandler)(System.Delegate.Combine(UnmountVmfsVolumeCompleted3, value)));
                     UnmountVmfsVolumeCompletedCopy = System.Threading.Interlocked.CompareExchange<UnmountVmfsVolumeCompletedEventHandler>(ref this.ud, UnmountVmfsVolumeCompleted2, UnmountVmfsVolumeCompleted3);
                 }
@@ -136,8 +147,9 @@ namespace Vim25Api {
             remove {
                 UnmountVmfsVolumeCompletedEventHandler UnmountVmfsVolumeCompletedCopy = this.ud;
                 UnmountVmfsVolumeCompletedEventHandler UnmountVmfsVolumeCompleted2;
+                UnmountVmfsVolumeCompletedEventHandler UnmountVmfsVolumeCompleted3;
                 do {
-                    UnmountVmfsVolumeCompletedEventHandler UnmountVmfsVolumeCompleted3 = UnmountVmfsVolumeCompletedCopy;
+                    UnmountVmfsVolumeCompleted3 = UnmountVmfsVolumeCompletedCopy;
                     UnmountVmfsVolumeCompleted2 = ((UnmountVmfsVolumeCompletedEventHandler)(System.Delegate.Remove(UnmountVmfsVolumeCompleted3, value)));
                     UnmountVmfsVolumeCompletedCopy = System.Threading.Interlocked.CompareExchange<UnmountVmfsVolumeCompletedEventHandler>(ref this.ud, UnmountVmfsVolumeCompleted2, UnmountVmfsVolumeCompleted3);
                 }
@@ -149,8 +161,9 @@ namespace Vim25Api {
             add {
                 UnmountVmfsVolumeEx_TaskCompletedEventHandler UnmountVmfsVolumeEx_TaskCompletedCopy = this.ue;
                 UnmountVmfsVolumeEx_TaskCompletedEventHandler UnmountVmfsVolumeEx_TaskCompleted2;
+                UnmountVmfsVolumeEx_TaskCompletedEventHandler UnmountVmfsVolumeEx_TaskCompleted3;
                 do {
-                    UnmountVmfsVolumeEx_TaskCompletedEventHandler UnmountVmfsVolumeEx_TaskCompleted3 = UnmountVmfsVolumeEx_TaskCompletedCopy;
+                    UnmountVmfsVolumeEx_TaskCompleted3 = UnmountVmfsVolumeEx_TaskCompletedCopy;
                     UnmountVmfsVolumeEx_TaskCompleted2 = ((UnmountVmfsVolumeEx_TaskCompletedEventHandler)(System.Delegate.Combine(UnmountVmfsVolumeEx_TaskCompleted3, value)));
                     UnmountVmfsVolumeEx_TaskCompletedCopy = System.Threading.Interlocked.CompareExchange<UnmountVmfsVolumeEx_TaskCompletedEventHandler>(ref this.ue, UnmountVmfsVolumeEx_TaskCompleted2, UnmountVmfsVolumeEx_TaskCompleted3);
                 }
@@ -159,8 +172,9 @@ namespace Vim25Api {
             remove {
                 UnmountVmfsVolumeEx_TaskCompletedEventHandler UnmountVmfsVolumeEx_TaskCompletedCopy = this.ue;
                 UnmountVmfsVolumeEx_TaskCompletedEventHandler UnmountVmfsVolumeEx_TaskCompleted2;
+                UnmountVmfsVolumeEx_TaskCompletedEventHandler UnmountVmfsVolumeEx_TaskCompleted3;
                 do {
-                    UnmountVmfsVolumeEx_TaskCompletedEventHandler UnmountVmfsVolumeEx_TaskCompleted3 = UnmountVmfsVolumeEx_TaskCompletedCopy;
+                    UnmountVmfsVolumeEx_TaskCompleted3 = UnmountVmfsVolumeEx_TaskCompletedCopy;
                     UnmountVmfsVolumeEx_TaskCompleted2 = ((UnmountVmfsVolumeEx_TaskCompletedEventHandler)(System.Delegate.Remove(UnmountVmfsVolumeEx_TaskCompleted3, value)));
                     UnmountVmfsVolumeEx_TaskCompletedCopy = System.Threading.Interlocked.CompareExchange<UnmountVmfsVolumeEx_TaskCompletedEventHandler>(ref this.ue, UnmountVmfsVolumeEx_TaskCompleted2, UnmountVmfsVolumeEx_TaskCompleted3);
                 }
@@ -172,8 +186,9 @@ namespace Vim25Api {
             add {
                 MountVmfsVolumeEx_TaskCompletedEventHandler MountVmfsVolumeEx_TaskCompletedCopy = this.uf;
                 MountVmfsVolumeEx_TaskCompletedEventHandler MountVmfsVolumeEx_TaskCompleted2;
+                MountVmfsVolumeEx_TaskCompletedEventHandler MountVmfsVolumeEx_TaskCompleted3;
                 do {
-                    MountVmfsVolumeEx_TaskCompletedEventHandler MountVmfsVolumeEx_TaskCompleted3 = MountVmfsVolumeEx_TaskCompletedCopy;
+                    MountVmfsVolumeEx_TaskCompleted3 = MountVmfsVolumeEx_TaskCompletedCopy;
                     MountVmfsVolumeEx_TaskCompleted2 = ((MountVmfsVolumeEx_TaskCompletedEventHandler)(System.Delegate.Combine(MountVmfsVolumeEx_TaskCompleted3, value)));
                     MountVmfsVolumeEx_TaskCompletedCopy = System.Threading.Interlocked.CompareExchange<MountVmfsVolumeEx_TaskCompletedEventHandler>(ref this.uf, MountVmfsVolumeEx_TaskCompleted2, MountVmfsVolumeEx_TaskCompleted3);
                 }
@@ -182,8 +197,9 @@ namespace Vim25Api {
             remove {
                 MountVmfsVolumeEx_TaskCompletedEventHandler MountVmfsVolumeEx_TaskCompletedCopy = this.uf;
                 MountVmfsVolumeEx_TaskCompletedEventHandler MountVmfsVolumeEx_TaskCompleted2;
+                MountVmfsVolumeEx_TaskCompletedEventHandler MountVmfsVolumeEx_TaskCompleted3;
                 do {
-                    MountVmfsVolumeEx_TaskCompletedEventHandler MountVmfsVolumeEx_TaskCompleted3 = MountVmfsVolumeEx_TaskCompletedCopy;
+                    MountVmfsVolumeEx_TaskCompleted3 = MountVmfsVolumeEx_TaskCompletedCopy;
                     MountVmfsVolumeEx_TaskCompleted2 = ((MountVmfsVolumeEx_TaskCompletedEventHandler)(System.Delegate.Remove(MountVmfsVolumeEx_TaskCompleted3, value)));
                     MountVmfsVolumeEx_TaskCompletedCopy = System.Threading.Interlocked.CompareExchange<MountVmfsVolumeEx_TaskCompletedEventHandler>(ref this.uf, MountVmfsVolumeEx_TaskCompleted2, MountVmfsVolumeEx_TaskCompleted3);
                 }
@@ -195,8 +211,9 @@ namespace Vim25Api {
             add {
                 UnmapVmfsVolumeEx_TaskCompletedEventHandler UnmapVmfsVolumeEx_TaskCompletedCopy = this.ug;
                 UnmapVmfsVolumeEx_TaskCompletedEventHandler UnmapVmfsVolumeEx_TaskCompleted2;
+                UnmapVmfsVolumeEx_TaskCompletedEventHandler UnmapVmfsVolumeEx_TaskCompleted3;
                 do {
-                    UnmapVmfsVolumeEx_TaskCompletedEventHandler UnmapVmfsVolumeEx_TaskCompleted3 = UnmapVmfsVolumeEx_TaskCompletedCopy;
+                    UnmapVmfsVolumeEx_TaskCompleted3 = UnmapVmfsVolumeEx_TaskCompletedCopy;
                     UnmapVmfsVolumeEx_TaskCompleted2 = ((UnmapVmfsVolumeEx_TaskCompletedEventHandler)(System.Delegate.Combine(UnmapVmfsVolumeEx_TaskCompleted3, value)));
                     UnmapVmfsVolumeEx_TaskCompletedCopy = System.Threading.Interlocked.CompareExchange<UnmapVmfsVolumeEx_TaskCompletedEventHandler>(ref this.ug, UnmapVmfsVolumeEx_TaskCompleted2, UnmapVmfsVolumeEx_TaskCompleted3);
                 }
@@ -205,8 +222,9 @@ namespace Vim25Api {
             remove {
                 UnmapVmfsVolumeEx_TaskCompletedEventHandler UnmapVmfsVolumeEx_TaskCompletedCopy = this.ug;
                 UnmapVmfsVolumeEx_TaskCompletedEventHandler UnmapVmfsVolumeEx_TaskCompleted2;
+                UnmapVmfsVolumeEx_TaskCompletedEventHandler UnmapVmfsVolumeEx_TaskCompleted3;
                 do {
-                    UnmapVmfsVolumeEx_TaskCompletedEventHandler UnmapVmfsVolumeEx_TaskCompleted3 = UnmapVmfsVolumeEx_TaskCompletedCopy;
+                    UnmapVmfsVolumeEx_TaskCompleted3 = UnmapVmfsVolumeEx_TaskCompletedCopy;
                     UnmapVmfsVolumeEx_TaskCompleted2 = ((UnmapVmfsVolumeEx_TaskCompletedEventHandler)(System.Delegate.Remove(UnmapVmfsVolumeEx_TaskCompleted3, value)));
                     UnmapVmfsVolumeEx_TaskCompletedCopy = System.Threading.Interlocked.CompareExchange<UnmapVmfsVolumeEx_TaskCompletedEventHandler>(ref this.ug, UnmapVmfsVolumeEx_TaskCompleted2, UnmapVmfsVolumeEx_TaskCompleted3);
                 }
@@ -218,8 +236,9 @@ namespace Vim25Api {
             add {
                 DeleteVmfsVolumeStateCompletedEventHandler DeleteVmfsVolumeStateCompletedCopy = this.uh;
                 DeleteVmfsVolumeStateCompletedEventHandler DeleteVmfsVolumeStateCompleted2;
+                DeleteVmfsVolumeStateCompletedEventHandler DeleteVmfsVolumeStateCompleted3;
                 do {
-                    DeleteVmfsVolumeStateCompletedEventHandler DeleteVmfsVolumeStateCompleted3 = DeleteVmfsVolumeStateCompletedCopy;
+                    DeleteVmfsVolumeStateCompleted3 = DeleteVmfsVolumeStateCompletedCopy;
                     DeleteVmfsVolumeStateCompleted2 = ((DeleteVmfsVolumeStateCompletedEventHandler)(System.Delegate.Combine(DeleteVmfsVolumeStateCompleted3, value)));
                     DeleteVmfsVolumeStateCompletedCopy = System.Threading.Interlocked.CompareExchange<DeleteVmfsVolumeStateCompletedEventHandler>(ref this.uh, DeleteVmfsVolumeStateCompleted2, DeleteVmfsVolumeStateCompleted3);
                 }
@@ -228,8 +247,9 @@ namespace Vim25Api {
             remove {
                 DeleteVmfsVolumeStateCompletedEventHandler DeleteVmfsVolumeStateCompletedCopy = this.uh;
                 DeleteVmfsVolumeStateCompletedEventHandler DeleteVmfsVolumeStateCompleted2;
+                DeleteVmfsVolumeStateCompletedEventHandler DeleteVmfsVolumeStateCompleted3;
                 do {
-                    DeleteVmfsVolumeStateCompletedEventHandler DeleteVmfsVolumeStateCompleted3 = DeleteVmfsVolumeStateCompletedCopy;
+                    DeleteVmfsVolumeStateCompleted3 = DeleteVmfsVolumeStateCompletedCopy;
                     DeleteVmfsVolumeStateCompleted2 = ((DeleteVmfsVolumeStateCompletedEventHandler)(System.Delegate.Remove(DeleteVmfsVolumeStateCompleted3, value)));
                     DeleteVmfsVolumeStateCompletedCopy = System.Threading.Interlocked.CompareExchange<DeleteVmfsVolumeStateCompletedEventHandler>(ref this.uh, DeleteVmfsVolumeStateCompleted2, DeleteVmfsVolumeStateCompleted3);
                 }
@@ -241,8 +261,9 @@ namespace Vim25Api {
             add {
                 RescanVmfsCompletedEventHandler RescanVmfsCompletedCopy = this.ui;
                 RescanVmfsCompletedEventHandler RescanVmfsCompleted2;
+                RescanVmfsCompletedEventHandler RescanVmfsCompleted3;
                 do {
-                    RescanVmfsCompletedEventHandler RescanVmfsCompleted3 = RescanVmfsCompletedCopy;
+                    RescanVmfsCompleted3 = RescanVmfsCompletedCopy;
                     RescanVmfsCompleted2 = ((RescanVmfsCompletedEventHandler)(System.Delegate.Combine(RescanVmfsCompleted3, value)));
                     RescanVmfsCompletedCopy = System.Threading.Interlocked.CompareExchange<RescanVmfsCompletedEventHandler>(ref this.ui, RescanVmfsCompleted2, RescanVmfsCompleted3);
                 }
@@ -251,8 +272,9 @@ namespace Vim25Api {
             remove {
                 RescanVmfsCompletedEventHandler RescanVmfsCompletedCopy = this.ui;
                 RescanVmfsCompletedEventHandler RescanVmfsCompleted2;
+                RescanVmfsCompletedEventHandler RescanVmfsCompleted3;
                 do {
-                    RescanVmfsCompletedEventHandler RescanVmfsCompleted3 = RescanVmfsCompletedCopy;
+                    RescanVmfsCompleted3 = RescanVmfsCompletedCopy;
                     RescanVmfsCompleted2 = ((RescanVmfsCompletedEventHandler)(System.Delegate.Remove(RescanVmfsCompleted3, value)));
                     RescanVmfsCompletedCopy = System.Threading.Interlocked.CompareExchange<RescanVmfsCompletedEventHandler>(ref this.ui, RescanVmfsCompleted2, RescanVmfsCompleted3);
                 }
@@ -264,8 +286,9 @@ namespace Vim25Api {
             add {
                 AttachVmfsExtentCompletedEventHandler AttachVmfsExtentCompletedCopy = this.uj;
                 AttachVmfsExtentCompletedEventHandler AttachVmfsExtentCompleted2;
+                AttachVmfsExtentCompletedEventHandler AttachVmfsExtentCompleted3;
                 do {
-                    AttachVmfsExtentCompletedEventHandler AttachVmfsExtentCompleted3 = AttachVmfsExtentCompletedCopy;
+                    AttachVmfsExtentCompleted3 = AttachVmfsExtentCompletedCopy;
                     AttachVmfsExtentCompleted2 = ((AttachVmfsExtentCompletedEventHandler)(System.Delegate.Combine(AttachVmfsExtentCompleted3, value)));
                     AttachVmfsExtentCompletedCopy = System.Threading.Interlocked.CompareExchange<AttachVmfsExtentCompletedEventHandler>(ref this.uj, AttachVmfsExtentCompleted2, AttachVmfsExtentCompleted3);
                 }
@@ -274,8 +297,9 @@ namespace Vim25Api {
             remove {
                 AttachVmfsExtentCompletedEventHandler AttachVmfsExtentCompletedCopy = this.uj;
                 AttachVmfsExtentCompletedEventHandler AttachVmfsExtentCompleted2;
+                AttachVmfsExtentCompletedEventHandler AttachVmfsExtentCompleted3;
                 do {
-                    AttachVmfsExtentCompletedEventHandler AttachVmfsExtentCompleted3 = AttachVmfsExtentCompletedCopy;
+                    AttachVmfsExtentCompleted3 = AttachVmfsExtentCompletedCopy;
                     AttachVmfsExtentCompleted2 = ((AttachVmfsExtentCompletedEventHandler)(System.Delegate.Remove(AttachVmfsExtentCompleted3, value)));
                     AttachVmfsExtentCompletedCopy = System.Threading.Interlocked.CompareExchange<AttachVmfsExtentCompletedEventHandler>(ref this.uj, AttachVmfsExtentCompleted2, AttachVmfsExtentCompleted3);
                 }
@@ -287,8 +311,9 @@ namespace Vim25Api {
             add {
                 ExpandVmfsExtentCompletedEventHandler ExpandVmfsExtentCompletedCopy = this.uk;
                 ExpandVmfsExtentCompletedEventHandler ExpandVmfsExtentCompleted2;
+                ExpandVmfsExtentCompletedEventHandler ExpandVmfsExtentCompleted3;
                 do {
-                    ExpandVmfsExtentCompletedEventHandler ExpandVmfsExtentCompleted3 = ExpandVmfsExtentCompletedCopy;
+                    ExpandVmfsExtentCompleted3 = ExpandVmfsExtentCompletedCopy;
                     ExpandVmfsExtentCompleted2 = ((ExpandVmfsExtentCompletedEventHandler)(System.Delegate.Combine(ExpandVmfsExtentCompleted3, value)));
                     ExpandVmfsExtentCompletedCopy = System.Threading.Interlocked.CompareExchange<ExpandVmfsExtentCompletedEventHandler>(ref this.uk, ExpandVmfsExtentCompleted2, ExpandVmfsExtentCompleted3);
                 }
@@ -297,8 +322,9 @@ namespace Vim25Api {
             remove {
                 ExpandVmfsExtentCompletedEventHandler ExpandVmfsExtentCompletedCopy = this.uk;
                 ExpandVmfsExtentCompletedEventHandler ExpandVmfsExtentCompleted2;
+                ExpandVmfsExtentCompletedEventHandler ExpandVmfsExtentCompleted3;
                 do {
-                    ExpandVmfsExtentCompletedEventHandler ExpandVmfsExtentCompleted3 = ExpandVmfsExtentCompletedCopy;
+                    ExpandVmfsExtentCompleted3 = ExpandVmfsExtentCompletedCopy;
                     ExpandVmfsExtentCompleted2 = ((ExpandVmfsExtentCompletedEventHandler)(System.Delegate.Remove(ExpandVmfsExtentCompleted3, value)));
                     ExpandVmfsExtentCompletedCopy = System.Threading.Interlocked.CompareExchange<ExpandVmfsExtentCompletedEventHandler>(ref this.uk, ExpandVmfsExtentCompleted2, ExpandVmfsExtentCompleted3);
                 }
@@ -310,8 +336,9 @@ namespace Vim25Api {
             add {
                 UpgradeVmfsCompletedEventHandler UpgradeVmfsCompletedCopy = this.ul;
                 UpgradeVmfsCompletedEventHandler UpgradeVmfsCompleted2;
+                UpgradeVmfsCompletedEventHandler UpgradeVmfsCompleted3;
                 do {
-                    UpgradeVmfsCompletedEventHandler UpgradeVmfsCompleted3 = UpgradeVmfsCompletedCopy;
+                    UpgradeVmfsCompleted3 = UpgradeVmfsCompletedCopy;
                     UpgradeVmfsCompleted2 = ((UpgradeVmfsCompletedEventHandler)(System.Delegate.Combine(UpgradeVmfsCompleted3, value)));
                     UpgradeVmfsCompletedCopy = System.Threading.Interlocked.CompareExchange<UpgradeVmfsCompletedEventHandler>(ref this.ul, UpgradeVmfsCompleted2, UpgradeVmfsCompleted3);
                 }
@@ -320,8 +347,9 @@ namespace Vim25Api {
             remove {
                 UpgradeVmfsCompletedEventHandler UpgradeVmfsCompletedCopy = this.ul;
                 UpgradeVmfsCompletedEventHandler UpgradeVmfsCompleted2;
+                UpgradeVmfsCompletedEventHandler UpgradeVmfsCompleted3;
                 do {
-                    UpgradeVmfsCompletedEventHandler UpgradeVmfsCompleted3 = UpgradeVmfsCompletedCopy;
+                    UpgradeVmfsCompleted3 = UpgradeVmfsCompletedCopy;
                     UpgradeVmfsCompleted2 = ((UpgradeVmfsCompletedEventHandler)(System.Delegate.Remove(UpgradeVmfsCompleted3, value)));
                     UpgradeVmfsCompletedCopy = System.Threading.Interlocked.CompareExchange<UpgradeVmfsCompletedEventHandler>(ref this.ul, UpgradeVmfsCompleted2, UpgradeVmfsCompleted3);
                 }
@@ -335,9 +363,10 @@ namespace Vim25Api {
             {
                 UpgradeVmLayoutCompletedEventHandler UpgradeVmLayoutCompletedCopy = this.um;
                 UpgradeVmLayoutCompletedEventHandler UpgradeVmLayoutCompleted2;
+                UpgradeVmLayoutCompletedEventHandler UpgradeVmLayoutCompleted3;
                 do
                 {
-                    UpgradeVmLayoutCompletedEventHandler UpgradeVmLayoutCompleted3 = UpgradeVmLayoutCompletedCopy;
+                    UpgradeVmLayoutCompleted3 = UpgradeVmLayoutCompletedCopy;
                     UpgradeVmLayoutCompleted2 = ((UpgradeVmLayoutCompletedEventHandler)(System.Delegate.Combine(UpgradeVmLayoutCompleted3, value)));
                     UpgradeVmLayoutCompletedCopy = System.Threading.Interlocked.CompareExchange<UpgradeVmLayoutCompletedEventHandler>(ref this.um, UpgradeVmLayoutCompleted2, UpgradeVmLayoutCompleted3);
                 }
@@ -347,9 +376,10 @@ namespace Vim25Api {
             {
                 UpgradeVmLayoutCompletedEventHandler UpgradeVmLayoutCompletedCopy = this.um;
                 UpgradeVmLayoutCompletedEventHandler UpgradeVmLayoutCompleted2;
+                UpgradeVmLayoutCompletedEventHandler UpgradeVmLayoutCompleted3;
                 do
                 {
-                    UpgradeVmLayoutCompletedEventHandler UpgradeVmLayoutCompleted3 = UpgradeVmLayoutCompletedCopy;
+                    UpgradeVmLayoutCompleted3 = UpgradeVmLayoutCompletedCopy;
                     UpgradeVmLayoutCompleted2 = ((UpgradeVmLayoutCompletedEventHandler)(System.Delegate.Remove(UpgradeVmLayoutCompleted3, value)));
                     UpgradeVmLayoutCompletedCopy = System.Threading.Interlocked.CompareExchange<UpgradeVmLayoutCompletedEventHandler>(ref this.um, UpgradeVmLayoutCompleted2, UpgradeVmLayoutCompleted3);
                 }
@@ -361,8 +391,9 @@ namespace Vim25Api {
             add {
                 QueryUnresolvedVmfsVolumeCompletedEventHandler QueryUnresolvedVmfsVolumeCompletedCopy = this.un;
                 QueryUnresolvedVmfsVolumeCompletedEventHandler QueryUnresolvedVmfsVolumeCompleted2;
+                QueryUnresolvedVmfsVolumeCompletedEventHandler QueryUnresolvedVmfsVolumeCompleted3;
                 do {
-                    QueryUnresolvedVmfsVolumeCompletedEventHandler QueryUnresolvedVmfsVolumeCompleted3 = QueryUnresolvedVmfsVolumeCompletedCopy;
+                    QueryUnresolvedVmfsVolumeCompleted3 = QueryUnresolvedVmfsVolumeCompletedCopy;
                     QueryUnresolvedVmfsVolumeCompleted2 = ((QueryUnresolvedVmfsVolumeCompletedEventHandler)(System.Delegate.Combine(QueryUnresolvedVmfsVolumeCompleted3, value)));
                     QueryUnresolvedVmfsVolumeCompletedCopy = System.Threading.Interlocked.CompareExchange<QueryUnresolvedVmfsVolumeCompletedEventHandler>(ref this.un, QueryUnresolvedVmfsVolumeCompleted2, QueryUnresolvedVmfsVolumeCompleted3);
                 }
@@ -371,8 +402,9 @@ namespace Vim25Api {
             remove {
                 QueryUnresolvedVmfsVolumeCompletedEventHandler QueryUnresolvedVmfsVolumeCompletedCopy = this.un;
                 QueryUnresolvedVmfsVolumeCompletedEventHandler QueryUnresolvedVmfsVolumeCompleted2;
+                QueryUnresolvedVmfsVolumeCompletedEventHandler QueryUnresolvedVmfsVolumeCompleted3;
                 do {
-                    QueryUnresolvedVmfsVolumeCompletedEventHandler QueryUnresolvedVmfsVolumeCompleted3 = QueryUnresolvedVmfsVolumeCompletedCopy;
+                    QueryUnresolvedVmfsVolumeCompleted3 = QueryUnresolvedVmfsVolumeCompletedCopy;
                     QueryUnresolvedVmfsVolumeCompleted2 = ((QueryUnresolvedVmfsVolumeCompletedEventHandler)(System.Delegate.Remove(QueryUnresolvedVmfsVolumeCompleted3, value)));
                     QueryUnresolvedVmfsVolumeCompletedCopy = System.Threading.Interlocked.CompareExchange<QueryUnresolvedVmfsVolumeCompletedEventHandler>(ref this.un, QueryUnresolvedVmfsVolumeCompleted2, QueryUnresolvedVmfsVolumeCompleted3);
                 }
@@ -384,8 +416,9 @@ namespace Vim25Api {
             add {
                 ResolveMultipleUnresolvedVmfsVolumesCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesCompletedCopy = this.uo;
                 ResolveMultipleUnresolvedVmfsVolumesCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesCompleted2;
+                ResolveMultipleUnresolvedVmfsVolumesCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesCompleted3;
                 do {
-                    ResolveMultipleUnresolvedVmfsVolumesCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesCompleted3 = ResolveMultipleUnresolvedVmfsVolumesCompletedCopy;
+                    ResolveMultipleUnresolvedVmfsVolumesCompleted3 = ResolveMultipleUnresolvedVmfsVolumesCompletedCopy;
                     ResolveMultipleUnresolvedVmfsVolumesCompleted2 = ((ResolveMultipleUnresolvedVmfsVolumesCompletedEventHandler)(System.Delegate.Combine(ResolveMultipleUnresolvedVmfsVolumesCompleted3, value)));
                     ResolveMultipleUnresolvedVmfsVolumesCompletedCopy = System.Threading.Interlocked.CompareExchange<ResolveMultipleUnresolvedVmfsVolumesCompletedEventHandler>(ref this.uo, ResolveMultipleUnresolvedVmfsVolumesCompleted2, ResolveMultipleUnresolvedVmfsVolumesCompleted3);
                 }
@@ -394,8 +427,9 @@ namespace Vim25Api {
             remove {
                 ResolveMultipleUnresolvedVmfsVolumesCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesCompletedCopy = this.uo;
                 ResolveMultipleUnresolvedVmfsVolumesCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesCompleted2;
+                ResolveMultipleUnresolvedVmfsVolumesCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesCompleted3;
                 do {
-                    ResolveMultipleUnresolvedVmfsVolumesCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesCompleted3 = ResolveMultipleUnresolvedVmfsVolumesCompletedCopy;
+                    ResolveMultipleUnresolvedVmfsVolumesCompleted3 = ResolveMultipleUnresolvedVmfsVolumesCompletedCopy;
                     ResolveMultipleUnresolvedVmfsVolumesCompleted2 = ((ResolveMultipleUnresolvedVmfsVolumesCompletedEventHandler)(System.Delegate.Remove(ResolveMultipleUnresolvedVmfsVolumesCompleted3, value)));
                     ResolveMultipleUnresolvedVmfsVolumesCompletedCopy = System.Threading.Interlocked.CompareExchange<ResolveMultipleUnresolvedVmfsVolumesCompletedEventHandler>(ref this.uo, ResolveMultipleUnresolvedVmfsVolumesCompleted2, ResolveMultipleUnresolvedVmfsVolumesCompleted3);
                 }
@@ -407,8 +441,9 @@ namespace Vim25Api {
             add {
                 ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedCopy = this.up;
                 ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted2;
+                ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted3;
                 do {
-                    ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted3 = ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedCopy;
+                    ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted3 = ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedCopy;
                     ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted2 = ((ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedEventHandler)(System.Delegate.Combine(ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted3, value)));
                     ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedCopy = System.Threading.Interlocked.CompareExchange<ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedEventHandler>(ref this.up, ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted2, ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted3);
                 }
@@ -417,8 +452,9 @@ namespace Vim25Api {
             remove {
                 ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedCopy = this.up;
                 ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted2;
+                ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted3;
                 do {
-                    ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedEventHandler ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted3 = ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedCopy;
+                    ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted3 = ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedCopy;
                     ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted2 = ((ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedEventHandler)(System.Delegate.Remove(ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted3, value)));
                     ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedCopy = System.Threading.Interlocked.CompareExchange<ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompletedEventHandler>(ref this.up, ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted2, ResolveMultipleUnresolvedVmfsVolumesEx_TaskCompleted3);
                 }
@@ -430,8 +466,9 @@ namespace Vim25Api {
             add {
                 UnmountForceMountedVmfsVolumeCompletedEventHandler UnmountForceMountedVmfsVolumeCompletedCopy = this.uq;
                 UnmountForceMountedVmfsVolumeCompletedEventHandler UnmountForceMountedVmfsVolumeCompleted2;
+                UnmountForceMountedVmfsVolumeCompletedEventHandler UnmountForceMountedVmfsVolumeCompleted3;
                 do {
-                    UnmountForceMountedVmfsVolumeCompletedEventHandler UnmountForceMountedVmfsVolumeCompleted3 = UnmountForceMountedVmfsVolumeCompletedCopy;
+                    UnmountForceMountedVmfsVolumeCompleted3 = UnmountForceMountedVmfsVolumeCompletedCopy;
                     UnmountForceMountedVmfsVolumeCompleted2 = ((UnmountForceMountedVmfsVolumeCompletedEventHandler)(System.Delegate.Combine(UnmountForceMountedVmfsVolumeCompleted3, value)));
                     UnmountForceMountedVmfsVolumeCompletedCopy = System.Threading.Interlocked.CompareExchange<UnmountForceMountedVmfsVolumeCompletedEventHandler>(ref this.uq, UnmountForceMountedVmfsVolumeCompleted2, UnmountForceMountedVmfsVolumeCompleted3);
                 }
@@ -440,8 +477,9 @@ namespace Vim25Api {
             remove {
                 UnmountForceMountedVmfsVolumeCompletedEventHandler UnmountForceMountedVmfsVolumeCompletedCopy = this.uq;
                 UnmountForceMountedVmfsVolumeCompletedEventHandler UnmountForceMountedVmfsVolumeCompleted2;
+                UnmountForceMountedVmfsVolumeCompletedEventHandler UnmountForceMountedVmfsVolumeCompleted3;
                 do {
-                    UnmountForceMountedVmfsVolumeCompletedEventHandler UnmountForceMountedVmfsVolumeCompleted3 = UnmountForceMountedVmfsVolumeCompletedCopy;
+                    UnmountForceMountedVmfsVolumeCompleted3 = UnmountForceMountedVmfsVolumeCompletedCopy;
                     UnmountForceMountedVmfsVolumeCompleted2 = ((UnmountForceMountedVmfsVolumeCompletedEventHandler)(System.Delegate.Remove(UnmountForceMountedVmfsVolumeCompleted3, value)));
                     UnmountForceMountedVmfsVolumeCompletedCopy = System.Threading.Interlocked.CompareExchange<UnmountForceMountedVmfsVolumeCompletedEventHandler>(ref this.uq, UnmountForceMountedVmfsVolumeCompleted2, UnmountForceMountedVmfsVolumeCompleted3);
                 }
@@ -453,8 +491,9 @@ namespace Vim25Api {
             add {
                 RescanHbaCompletedEventHandler RescanHbaCompletedCopy = this.ur;
                 RescanHbaCompletedEventHandler RescanHbaCompleted2;
+                RescanHbaCompletedEventHandler RescanHbaCompleted3;
                 do {
-                    RescanHbaCompletedEventHandler RescanHbaCompleted3 = RescanHbaCompletedCopy;
+                    RescanHbaCompleted3 = RescanHbaCompletedCopy;
                     RescanHbaCompleted2 = ((RescanHbaCompletedEventHandler)(System.Delegate.Combine(RescanHbaCompleted3, value)));
                     RescanHbaCompletedCopy = System.Threading.Interlocked.CompareExchange<RescanHbaCompletedEventHandler>(ref this.ur, RescanHbaCompleted2, RescanHbaCompleted3);
                 }
@@ -463,8 +502,9 @@ namespace Vim25Api {
             remove {
                 RescanHbaCompletedEventHandler RescanHbaCompletedCopy = this.ur;
                 RescanHbaCompletedEventHandler RescanHbaCompleted2;
+                RescanHbaCompletedEventHandler RescanHbaCompleted3;
                 do {
-                    RescanHbaCompletedEventHandler RescanHbaCompleted3 = RescanHbaCompletedCopy;
+                    RescanHbaCompleted3 = RescanHbaCompletedCopy;
                     RescanHbaCompleted2 = ((RescanHbaCompletedEventHandler)(System.Delegate.Remove(RescanHbaCompleted3, value)));
                     RescanHbaCompletedCopy = System.Threading.Interlocked.CompareExchange<RescanHbaCompletedEventHandler>(ref this.ur, RescanHbaCompleted2, RescanHbaCompleted3);
                 }
@@ -476,8 +516,9 @@ namespace Vim25Api {
             add {
                 RescanAllHbaCompletedEventHandler RescanAllHbaCompletedCopy = this.us;
                 RescanAllHbaCompletedEventHandler RescanAllHbaCompleted2;
+                RescanAllHbaCompletedEventHandler RescanAllHbaCompleted3;
                 do {
-                    RescanAllHbaCompletedEventHandler RescanAllHbaCompleted3 = RescanAllHbaCompletedCopy;
+                    RescanAllHbaCompleted3 = RescanAllHbaCompletedCopy;
                     RescanAllHbaCompleted2 = ((RescanAllHbaCompletedEventHandler)(System.Delegate.Combine(RescanAllHbaCompleted3, value)));
                     RescanAllHbaCompletedCopy = System.Threading.Interlocked.CompareExchange<RescanAllHbaCompletedEventHandler>(ref this.us, RescanAllHbaCompleted2, RescanAllHbaCompleted3);
                 }
@@ -486,8 +527,9 @@ namespace Vim25Api {
             remove {
                 RescanAllHbaCompletedEventHandler RescanAllHbaCompletedCopy = this.us;
                 RescanAllHbaCompletedEventHandler RescanAllHbaCompleted2;
+                RescanAllHbaCompletedEventHandler RescanAllHbaCompleted3;
                 do {
-                    RescanAllHbaCompletedEventHandler RescanAllHbaCompleted3 = RescanAllHbaCompletedCopy;
+                    RescanAllHbaCompleted3 = RescanAllHbaCompletedCopy;
                     RescanAllHbaCompleted2 = ((RescanAllHbaCompletedEventHandler)(System.Delegate.Remove(RescanAllHbaCompleted3, value)));
                     RescanAllHbaCompletedCopy = System.Threading.Interlocked.CompareExchange<RescanAllHbaCompletedEventHandler>(ref this.us, RescanAllHbaCompleted2, RescanAllHbaCompleted3);
                 }
@@ -499,8 +541,9 @@ namespace Vim25Api {
             add {
                 UpdateSoftwareInternetScsiEnabledCompletedEventHandler UpdateSoftwareInternetScsiEnabledCompletedCopy = this.ut;
                 UpdateSoftwareInternetScsiEnabledCompletedEventHandler UpdateSoftwareInternetScsiEnabledCompleted2;
+                UpdateSoftwareInternetScsiEnabledCompletedEventHandler UpdateSoftwareInternetScsiEnabledCompleted3;
                 do {
-                    UpdateSoftwareInternetScsiEnabledCompletedEventHandler UpdateSoftwareInternetScsiEnabledCompleted3 = UpdateSoftwareInternetScsiEnabledCompletedCopy;
+                    UpdateSoftwareInternetScsiEnabledCompleted3 = UpdateSoftwareInternetScsiEnabledCompletedCopy;
                     UpdateSoftwareInternetScsiEnabledCompleted2 = ((UpdateSoftwareInternetScsiEnabledCompletedEventHandler)(System.Delegate.Combine(UpdateSoftwareInternetScsiEnabledCompleted3, value)));
                     UpdateSoftwareInternetScsiEnabledCompletedCopy = System.Threading.Interlocked.CompareExchange<UpdateSoftwareInternetScsiEnabledCompletedEventHandler>(ref this.ut, UpdateSoftwareInternetScsiEnabledCompleted2, UpdateSoftwareInternetScsiEnabledCompleted3);
                 }
@@ -509,8 +552,9 @@ namespace Vim25Api {
             remove {
                 UpdateSoftwareInternetScsiEnabledCompletedEventHandler UpdateSoftwareInternetScsiEnabledCompletedCopy = this.ut;
                 UpdateSoftwareInternetScsiEnabledCompletedEventHandler UpdateSoftwareInternetScsiEnabledCompleted2;
+                UpdateSoftwareInternetScsiEnabledCompletedEventHandler UpdateSoftwareInternetScsiEnabledCompleted3;
                 do {
-                    UpdateSoftwareInternetScsiEnabledCompletedEventHandler UpdateSoftwareInternetScsiEnabledCompleted3 = UpdateSoftwareInternetScsiEnabledCompletedCopy;
+                    UpdateSoftwareInternetScsiEnabledCompleted3 = UpdateSoftwareInternetScsiEnabledCompletedCopy;
                     UpdateSoftwareInternetScsiEnabledCompleted2 = ((UpdateSoftwareInternetScsiEnabledCompletedEventHandler)(System.Delegate.Remove(UpdateSoftwareInternetScsiEnabledCompleted3, value)));
                     UpdateSoftwareInternetScsiEnabledCompletedCopy = System.Threading.Interlocked.CompareExchange<UpdateSoftwareInternetScsiEnabledCompletedEventHandler>(ref this.ut, UpdateSoftwareInternetScsiEnabledCompleted2, UpdateSoftwareInternetScsiEnabledCompleted3);
                 }
@@ -522,8 +566,9 @@ namespace Vim25Api {
             add {
                 UpdateInternetScsiDiscoveryPropertiesCompletedEventHandler UpdateInternetScsiDiscoveryPropertiesCompletedCopy = this.uu;
                 UpdateInternetScsiDiscoveryPropertiesCompletedEventHandler UpdateInternetScsiDiscoveryPropertiesCompleted2;
+                UpdateInternetScsiDiscoveryPropertiesCompletedEventHandler UpdateInternetScsiDiscoveryPropertiesCompleted3;
                 do {
-                    UpdateInternetScsiDiscoveryPropertiesCompletedEventHandler UpdateInternetScsiDiscoveryPropertiesCompleted3 = UpdateInternetScsiDiscoveryPropertiesCompletedCopy;
+                    UpdateInternetScsiDiscoveryPropertiesCompleted3 = UpdateInternetScsiDiscoveryPropertiesCompletedCopy;
                     UpdateInternetScsiDiscoveryPropertiesCompleted2 = ((UpdateInternetScsiDiscoveryPropertiesCompletedEventHandler)(System.Delegate.Combine(UpdateInternetScsiDiscoveryPropertiesCompleted3, value)));
                     UpdateInternetScsiDiscoveryPropertiesCompletedCopy = System.Threading.Interlocked.CompareExchange<UpdateInternetScsiDiscoveryPropertiesCompletedEventHandler>(ref this.uu, UpdateInternetScsiDiscoveryPropertiesCompleted2, UpdateInternetScsiDiscoveryPropertiesCompleted3);
                 }
@@ -532,8 +577,9 @@ namespace Vim25Api {
             remove {
                 UpdateInternetScsiDiscoveryPropertiesCompletedEventHandler UpdateInternetScsiDiscoveryPropertiesCompletedCopy = this.uu;
                 UpdateInternetScsiDiscoveryPropertiesCompletedEventHandler UpdateInternetScsiDiscoveryPropertiesCompleted2;
+                UpdateInternetScsiDiscoveryPropertiesCompletedEventHandler UpdateInternetScsiDiscoveryPropertiesCompleted3;
                 do {
-                    UpdateInternetScsiDiscoveryPropertiesCompletedEventHandler UpdateInternetScsiDiscoveryPropertiesCompleted3 = UpdateInternetScsiDiscoveryPropertiesCompletedCopy;
+                    UpdateInternetScsiDiscoveryPropertiesCompleted3 = UpdateInternetScsiDiscoveryPropertiesCompletedCopy;
                     UpdateInternetScsiDiscoveryPropertiesCompleted2 = ((UpdateInternetScsiDiscoveryPropertiesCompletedEventHandler)(System.Delegate.Remove(UpdateInternetScsiDiscoveryPropertiesCompleted3, value)));
                     UpdateInternetScsiDiscoveryPropertiesCompletedCopy = System.Threading.Interlocked.CompareExchange<UpdateInternetScsiDiscoveryPropertiesCompletedEventHandler>(ref this.uu, UpdateInternetScsiDiscoveryPropertiesCompleted2, UpdateInternetScsiDiscoveryPropertiesCompleted3);
                 }
@@ -545,8 +591,9 @@ namespace Vim25Api {
             add {
                 UpdateInternetScsiAuthenticationPropertiesCompletedEventHandler UpdateInternetScsiAuthenticationPropertiesCompletedCopy = this.uv;
                 UpdateInternetScsiAuthenticationPropertiesCompletedEventHandler UpdateInternetScsiAuthenticationPropertiesCompleted2;
+                UpdateInternetScsiAuthenticationPropertiesCompletedEventHandler UpdateInternetScsiAuthenticationPropertiesCompleted3;
                 do {
-                    UpdateInternetScsiAuthenticationPropertiesCompletedEventHandler UpdateInternetScsiAuthenticationPropertiesCompleted3 = UpdateInternetScsiAuthenticationPropertiesCompletedCopy;
+                    UpdateInternetScsiAuthenticationPropertiesCompleted3 = UpdateInternetScsiAuthenticationPropertiesCompletedCopy;
                     UpdateInternetScsiAuthenticationPropertiesCompleted2 = ((UpdateInternetScsiAuthenticationPropertiesCompletedEventHandler)(System.Delegate.Combine(UpdateInternetScsiAuthenticationPropertiesCompleted3, value)));
                     UpdateInternetScsiAuthenticationPropertiesCompletedCopy = System.Threading.Interlocked.CompareExchange<UpdateInternetScsiAuthenticationPropertiesCompletedEventHandler>(ref this.uv, UpdateInternetScsiAuthenticationPropertiesCompleted2, UpdateInternetScsiAuthenticationPropertiesCompleted3);
                 }
@@ -555,8 +602,9 @@ namespace Vim25Api {
             remove {
                 UpdateInternetScsiAuthenticationPropertiesCompletedEventHandler UpdateInternetScsiAuthenticationPropertiesCompletedCopy = this.uv;
                 UpdateInternetScsiAuthenticationPropertiesCompletedEventHandler UpdateInternetScsiAuthenticationPropertiesCompleted2;
+                UpdateInternetScsiAuthenticationPropertiesCompletedEventHandler UpdateInternetScsiAuthenticationPropertiesCompleted3;
                 do {
-                    UpdateInternetScsiAuthenticationPropertiesCompletedEventHandler UpdateInternetScsiAuthenticationPropertiesCompleted3 = UpdateInternetScsiAuthenticationPropertiesCompletedCopy;
+                    UpdateInternetScsiAuthenticationPropertiesCompleted3 = UpdateInternetScsiAuthenticationPropertiesCompletedCopy;
                     UpdateInternetScsiAuthenticationPropertiesCompleted2 = ((UpdateInternetScsiAuthenticationPropertiesCompletedEventHandler)(System.Delegate.Remove(UpdateInternetScsiAuthenticationPropertiesCompleted3, value)));
                     UpdateInternetScsiAuthenticationPropertiesCompletedCopy = System.Threading.Interlocked.CompareExchange<UpdateInternetScsiAuthenticationPropertiesCompletedEventHandler>(ref this.uv, UpdateInternetScsiAuthenticationPropertiesCompleted2, UpdateInternetScsiAuthenticationPropertiesCompleted3);
                 }

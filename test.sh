@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Installs what a clean machine lacks, builds the solution and runs all tests.
+set -euo pipefail
+cd "$(dirname "$0")"
+need=()
+command -v mono >/dev/null || need+=(mono-complete)
+if [ ${#need[@]} -gt 0 ]; then
+  apt-get update
+  DEBIAN_FRONTEND=noninteractive apt-get install -y "${need[@]}"
+fi
+export MONO_IOMAP=all
+dotnet build EmergencyShutdown.sln
+dotnet test EmergencyShutdown.sln --no-build
