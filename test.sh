@@ -9,5 +9,7 @@ if [ ${#need[@]} -gt 0 ]; then
   DEBIAN_FRONTEND=noninteractive apt-get install -y "${need[@]}"
 fi
 export MONO_IOMAP=all
+[ -x .tools/pwsh ] || dotnet tool install --tool-path .tools PowerShell --version 7.6.10
+export PWSH="$PWD/.tools/pwsh"
 dotnet build EmergencyShutdown.sln
 dotnet test EmergencyShutdown.sln --no-build

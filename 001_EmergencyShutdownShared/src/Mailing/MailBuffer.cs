@@ -11,6 +11,13 @@ namespace EmergencyShutdown.Shared.Mailing
 			public MailDefinitionFactory.MailEvent MailEvent { get; }
 			public object MailObject { get; }
 			public DateTime PostedAt { get; }
+
+			public Item(MailDefinitionFactory.MailEvent mailEvent, object mailObject)
+			{
+				MailEvent = mailEvent;
+				MailObject = mailObject;
+				PostedAt = DateTime.Now;
+			}
 		}
 
 		private static readonly ConcurrentQueue<Item> _mailBuffer = new ConcurrentQueue<Item>();

@@ -1,4 +1,5 @@
 using EmergencyShutdown.Shared.Database;
+using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using System;
 using System.Linq;

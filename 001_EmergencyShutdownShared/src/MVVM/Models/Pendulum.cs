@@ -1,4 +1,5 @@
 using EmergencyShutdown.Shared.Database;
+using Microsoft.EntityFrameworkCore;
 using System.Linq;
 
 namespace EmergencyShutdown.Shared.MVVM.Models {
