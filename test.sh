@@ -9,6 +9,8 @@ if [ ${#need[@]} -gt 0 ]; then
   DEBIAN_FRONTEND=noninteractive apt-get install -y "${need[@]}"
 fi
 export MONO_IOMAP=all
+bash stubs/vcsim/start.sh
+trap 'bash stubs/vcsim/stop.sh' EXIT
 [ -x .tools/pwsh ] || dotnet tool install --tool-path .tools PowerShell --version 7.6.10
 export PWSH="$PWD/.tools/pwsh"
 dotnet build EmergencyShutdown.sln

@@ -5,7 +5,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
     using EmergencyShutdown.Shared.Database;
     using EmergencyShutdown.Shared.MVVM;
     using EmergencyShutdown.Shared.MVVM.Models;
-    using EmergencyShutdown.Shared.IpcBase.Message;
+    using static EmergencyShutdown.Shared.IpcBase.Message;
     using EmergencyShutdown.Shared.vSphere;
     using EmergencyShutdown.UI.MVVM.Views.Windows;
     using System.Windows;
@@ -110,7 +110,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                     },
                     o =>
                     {
-                        return _selectedVirtualMachine.Script != null;
+                        return _selectedVirtualMachine?.Script != null;
                     }
                     ));
             }
@@ -127,7 +127,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                 return this._executeScriptCommand ?? (this._executeScriptCommand =
                     new RelayCommand(p =>
                     {
-                        if (_selectedVirtualMachine.Script == null)
+                        if (_selectedVirtualMachine?.Script == null)
                         {
                             return;
                         }
@@ -142,21 +142,21 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
 
                         // The run is handed to the other process over IPC; this console does not
                         // run the script itself.
-                        MainWindow.IpcClient.PushMessage(CommandType.RunScript, _selectedVirtualMachine.Script);
+                        MainWindow.IpcClient.PushMessage(CommandType.Execute, _selectedVirtualMachine.Script);
                     },
                     o =>
                     {
-                        if (_selectedVirtualMachine.Script == null)
+                        if (_selectedVirtualMachine?.Script == null)
                         {
                             return false;
                         }
 
                         // The run state is read from the database on every query, not from the
-                        // held Script object. A second run is refused while one is Running. The
+                        // held Script object. A second run is refused while one is Executing. The
                         // script row is expected to exist.
                         using (var context = new HypnOsContext())
                         {
-                            return context.Scripts.First(s => s.ScriptId == _selectedVirtualMachine.Script.ScriptId).LastRunState != Script.ScriptRunState.Running;
+                            return context.Scripts.First(s => s.ScriptId == _selectedVirtualMachine.Script.ScriptId).LastRunState != Script.ScriptRunState.Executing;
                         }
                     }
                     ));
@@ -203,7 +203,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                     },
                     o =>
                     {
-                        return _selectedVirtualMachine.Script != null;
+                        return _selectedVirtualMachine?.Script != null;
                     }
                     ));
             }
@@ -237,11 +237,11 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                         
                         SessionStore.UpdateScriptForAllActiveSessions(virtualMachine);
                         
-                        MainWindow.IpcClient.PushMessage(CommandType.RemoveScript, virtualMachine);
+                        MainWindow.IpcClient.PushMessage(CommandType.VmScript, virtualMachine);
                     },
                     o =>
                     {
-                        return _selectedVirtualMachine.Script != null;
+                        return _selectedVirtualMachine?.Script != null;
                     }
                     ));
             }

@@ -5,7 +5,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
     using EmergencyShutdown.Shared.Database;
     using EmergencyShutdown.Shared.MVVM;
     using EmergencyShutdown.Shared.MVVM.Models;
-    using EmergencyShutdown.Shared.IpcBase.Message;
+    using static EmergencyShutdown.Shared.IpcBase.Message;
     using EmergencyShutdown.UI.MVVM.Views.Windows;
     using System.Windows;
     using System.Diagnostics;
@@ -128,7 +128,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
 
                         // The run is handed to the other process over IPC; nothing is executed
                         // here.
-                        MainWindow.IpcClient.PushMessage(CommandType.RunScript, this.SelectedScript);
+                        MainWindow.IpcClient.PushMessage(CommandType.Execute, this.SelectedScript);
                     },
                     p =>
                     {
@@ -138,11 +138,11 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                         }
 
                         // The run state is read from the database on each query, so a script that
-                        // is still Running cannot be started again. The row for the selected
+                        // is still Executing cannot be started again. The row for the selected
                         // script is expected to exist.
                         using (var context = new HypnOsContext())
                         {
-                            return context.Scripts.First(s => s.ScriptId == this._selectedScript.ScriptId).LastRunState != Script.ScriptRunState.Running;
+                            return context.Scripts.First(s => s.ScriptId == this._selectedScript.ScriptId).LastRunState != Script.ScriptRunState.Executing;
                         }
                     }
                     ));

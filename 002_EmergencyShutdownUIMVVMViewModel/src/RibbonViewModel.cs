@@ -121,10 +121,10 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                 new RelayCommand(p =>
                 {
                     // Mirrors LockAndLoadCommand: no write or message when the mode is already
-                    // standby.
-                    if (Pendulum.Mode == Pendulum.PendulumMode.Standby)
+                    // debug.
+                    if (Pendulum.Mode == Pendulum.PendulumMode.Debug)
                         return;
-                    Pendulum.Mode = Pendulum.PendulumMode.Standby;
+                    Pendulum.Mode = Pendulum.PendulumMode.Debug;
                     Pendulum.AddOrUpdate();
                     Pendulum = Pendulum.FromDatabase();
                     Shared.LogHandler.Log.Info("Debug mode has been activated");

@@ -6,15 +6,14 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using EmergencyShutdown.Shared.Database;
-using EmergencyShutdown.Shared.IpcBase.Message;
-using EmergencyShutdown.Shared.LogHandler;
+using static EmergencyShutdown.Shared.IpcBase.Message;
+using static EmergencyShutdown.Shared.LogHandler;
 using EmergencyShutdown.Shared.MVVM;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.Shared.MVVM.Utils;
 using EmergencyShutdown.Shared.vSphere;
 using EmergencyShutdown.UI.MVVM.ViewModels.Navigation;
 using EmergencyShutdown.UI.MVVM.Views.Windows;
-using JB.Collections.Reactive;
 using Microsoft.EntityFrameworkCore;
 using vim25 = Vim25Api;
 
@@ -178,7 +177,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                             // inform Service about VM update in database to have it update its session store
                             SessionStore.UpdateShutdownTierForAllActiveSessions(vm);
                             // Sent only after the database save, once per moved VM.
-                            MainWindow.IpcClient.PushMessage(CommandType.VirtualMachineShutdownTierModified, vm);
+                            MainWindow.IpcClient.PushMessage(CommandType.Order, vm);
                         }
 
                         // update scripts on in memory model
@@ -235,9 +234,9 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                             Name = $"{ph.Name} ({script.ScriptPath})",
                             ShutdownPosition = new HostShutdownState
                             {
-                                State = HostShutdownState.ShutdownState.NotStarted,
+                                State = HostShutdownState.ShutdownState.Idle,
                                 Tier = script.ShutdownTier,
-                                TierSection = HostShutdownState.ShutdownTierSection.PhysicalHosts,
+                                TierSection = HostShutdownState.ShutdownTierSection.Pre,
                             },
                             Type = "Script",
                             Reference = script
@@ -252,9 +251,9 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                         Name = vm.Name,
                         ShutdownPosition = new HostShutdownState
                         {
-                            State = HostShutdownState.ShutdownState.NotStarted,
+                            State = HostShutdownState.ShutdownState.Idle,
                             Tier = vm.ShutdownTier,
-                            TierSection = HostShutdownState.ShutdownTierSection.VirtualMachines,
+                            TierSection = HostShutdownState.ShutdownTierSection.Main,
                         },
                         Type = vm.Script != null ? "VM/Script" : "VM",
                         Reference = vm

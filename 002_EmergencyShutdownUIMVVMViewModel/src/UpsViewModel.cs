@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Input;
 using EmergencyShutdown.Shared;
 using EmergencyShutdown.Shared.Database;
-using EmergencyShutdown.Shared.IpcBase;
+using static EmergencyShutdown.Shared.IpcBase;
 using EmergencyShutdown.Shared.MVVM;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.UI.MVVM.Views.Windows;
@@ -82,9 +82,9 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                             return;
 
                         // The row is deleted from the database first. The same object is then
-                        // pushed to the service as a delete, and the list is reloaded.
+                        // pushed to the service as a Remove, and the list is reloaded.
                         SelectedUpsModel.Remove();
-                        MainWindow.IpcClient.PushMessage(Message.CommandType.Delete, SelectedUpsModel);
+                        MainWindow.IpcClient.PushMessage(Message.CommandType.Remove, SelectedUpsModel);
 
                         UpdateFromDatabase();
                     },

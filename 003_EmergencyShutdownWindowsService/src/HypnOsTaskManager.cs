@@ -1,5 +1,5 @@
 using EmergencyShutdown.Shared.Database;
-using EmergencyShutdown.Shared.LogHandler;
+using static EmergencyShutdown.Shared.LogHandler;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.Shared.vSphere;
 using System;

@@ -1,6 +1,6 @@
 using EmergencyShutdown.Shared;
 using EmergencyShutdown.Shared.Database;
-using EmergencyShutdown.Shared.IpcBase.Message;
+using static EmergencyShutdown.Shared.IpcBase.Message;
 using EmergencyShutdown.Shared.Mailing;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.Shared.MVVM.Utils;
@@ -17,6 +17,8 @@ using System.ServiceProcess;
 using System.Threading;
 using System.Threading.Tasks;
 using Task = System.Threading.Tasks.Task;
+using License = EmergencyShutdown.Shared.MVVM.Models.License;
+using Monitor = EmergencyShutdown.WindowsService.Monitoring.Monitor;
 using VimApi = Vim25Api;
 
 namespace EmergencyShutdown.WindowsService
@@ -56,16 +58,16 @@ namespace EmergencyShutdown.WindowsService
                             switch (currentLicenseState)
                             {
                                 case License.LicenseState.Expired:
-                                    mailEvent = MailDefinitionFactory.MailEvent.LicenseExpirationTimeoutMailEvent;
+                                    mailEvent = MailDefinitionFactory.MailEvent.LicenseExpired;
                                     break;
-                                case License.LicenseState.Recovered:
-                                    mailEvent = MailDefinitionFactory.MailEvent.LicenseTimeoutRecoveredMailEvent;
+                                case License.LicenseState.ExpiresSoon:
+                                    mailEvent = MailDefinitionFactory.MailEvent.LicenseExpiresSoon;
                                     break;
-                                case License.LicenseState.Valid:
-                                    mailEvent = MailDefinitionFactory.MailEvent.LicenseValidatedMailEvent;
+                                case License.LicenseState.SupportExpiresSoon:
+                                    mailEvent = MailDefinitionFactory.MailEvent.LicenseSupportExpiresSoon;
                                     break;
-                                case License.LicenseState.Invalid:
-                                    mailEvent = MailDefinitionFactory.MailEvent.LicenseInvalidMailEvent;
+                                case License.LicenseState.SupportExpired:
+                                    mailEvent = MailDefinitionFactory.MailEvent.LicenseSupportExpired;
                                     break;
                             }
 
@@ -270,10 +272,10 @@ namespace EmergencyShutdown.WindowsService
 
                 Settings.GetValuesFromDatabase();
 
-                MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.HostShutdownStartedEvent, host));
+                MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.HostGracePeriodStarted, host));
                 if (!WaitGracePeriod(host, isForceShutdown))
                 {
-                    MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.HostShutdownCanceledEvent, host));
+                    MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.HostGracePeriodCanceled, host));
                     return;
                 }
 
@@ -325,7 +327,7 @@ namespace EmergencyShutdown.WindowsService
                         LogHandler.Log.Error($"Unexpected error while setting HA/DRS for host '{host.Name}'. Continuing shutdown process leaving HA/DRS untouched", ex);
                     }
 
-                    List<ShutdownTier> tiers = new List<ShutdownTier> { EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.One, EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Two, EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Three };
+                    List<ShutdownTier> tiers = new List<ShutdownTier> { EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.First, EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Middle, EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Last };
                     for (int i = 0; i < tiers.Count; i++)
                     {
                         ShutdownTier tier = tiers[i];
@@ -407,7 +409,7 @@ namespace EmergencyShutdown.WindowsService
                             wrapper.AbandonSession();
                             _ = WaitToMeetCondition(() =>
                             {
-                                return !(wrapper.HostSession.State == BaseSession.BaseSessionState.Logged_In);
+                                return !(wrapper.HostSession.State == BaseSession.BaseSessionState.Connected);
                             }, Settings.HostHypervisorShutdownWaitPeriodInMinutes * 60, 250);
                         }
                     }
@@ -426,7 +428,7 @@ namespace EmergencyShutdown.WindowsService
             }
             finally
             {
-                EndShutdownTask(host, MailDefinitionFactory.MailEvent.HostShutdownCompletedEvent, MailDefinitionFactory.MailEvent.HostShutdownRecoveredEvent, prematureShutdownTaskCancellation);
+                EndShutdownTask(host, MailDefinitionFactory.MailEvent.HostShutdownCompleted, MailDefinitionFactory.MailEvent.HostRecovered, prematureShutdownTaskCancellation);
                 wrapper.AbandonSession();
                 wrapper.HostSession?.Logout();
                 foreach (TaskWithCancellationTokenSource scriptTask in scriptTasks)
@@ -460,7 +462,7 @@ namespace EmergencyShutdown.WindowsService
                     host.IsShutdownCompleted = false;
                     host.ShutdownState = new HostShutdownState
                     {
-                        State = HostShutdownState.ShutdownState.NoShutdown,
+                        State = HostShutdownState.ShutdownState.Idle,
                     };
                     if (recoveredMailEvent != null)
                     {
@@ -568,8 +570,8 @@ namespace EmergencyShutdown.WindowsService
 
             LogHandler.Log.Debug($"Host '{host.Name}' tier '{tier.ToString()}' main-section start");
 
-            host.ShutdownState.TierSection = HostShutdownState.ShutdownTierSection.MainSection;
-            host.ShutdownState.TierSectionState = HostShutdownState.ShutdownTierSectionState.InProgress;
+            host.ShutdownState.TierSection = HostShutdownState.ShutdownTierSection.Main;
+            host.ShutdownState.TierSectionState = HostShutdownState.ShutdownTierSectionState.Running;
             IpcServer.PushMessage(CommandType.Update, host);
 
             Dictionary<Script, TaskWithCancellationTokenSource> vmTasks = new Dictionary<Script, TaskWithCancellationTokenSource>();
@@ -581,7 +583,7 @@ namespace EmergencyShutdown.WindowsService
                     return new ShutdownTierResponse(isShutdownCanceled: true);
                 }
 
-                if (hostSession.State != BaseSession.BaseSessionState.Logged_In)
+                if (hostSession.State != BaseSession.BaseSessionState.Connected)
                 {
                     retryShutdownTier = true;
                     break;
@@ -617,7 +619,7 @@ namespace EmergencyShutdown.WindowsService
             }));
             _ = WaitToMeetCondition(() =>
             {
-                retryShutdownTier = retryShutdownTier || !(hostSession.State == BaseSession.BaseSessionState.Logged_In);
+                retryShutdownTier = retryShutdownTier || !(hostSession.State == BaseSession.BaseSessionState.Connected);
 
                 return retryShutdownTier || vmsToShutdown.All(hostVm => IsVmShutdownCompleted(hostVm) || HasVmAlreadyBeenWaitedFor(hostVm)) && allScriptTasksFinished.IsCompleted;
             }, tierMainSectionTimeoutInSeconds, 250);
@@ -627,7 +629,7 @@ namespace EmergencyShutdown.WindowsService
             if (!retryShutdownTier)
             {
                 host.VmsAlreadyWaitedFor.AddRange(vmsWaitedFor);
-                host.ShutdownState.TierSectionState = HostShutdownState.ShutdownTierSectionState.Done;
+                host.ShutdownState.TierSectionState = HostShutdownState.ShutdownTierSectionState.Finished;
                 IpcServer.PushMessage(CommandType.Update, host);
             }
 
@@ -639,7 +641,7 @@ namespace EmergencyShutdown.WindowsService
 
                 bool timeout = WaitToMeetCondition(() =>
                 {
-                    retryShutdownTier = retryShutdownTier || !(hostSession.State == BaseSession.BaseSessionState.Logged_In);
+                    retryShutdownTier = retryShutdownTier || !(hostSession.State == BaseSession.BaseSessionState.Connected);
 
                     bool currentTierSyncDone = HypnOsTaskManager.HostShutdownTaskDictionary.All(kvp => kvp.Key.ShutdownState.IsLaterOrSame(host.ShutdownState)) &&
                         HypnOsTaskManager.PhysicalHostShutdownTaskDictionary.All(kvp => kvp.Key.ShutdownState.IsLaterOrSame(host.ShutdownState));
@@ -659,10 +661,10 @@ namespace EmergencyShutdown.WindowsService
                 HandleHostTierPreSection(host, EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Crash);
             }
 
-            host.ShutdownState.State = HostShutdownState.ShutdownState.HostShutdown;
+            host.ShutdownState.State = HostShutdownState.ShutdownState.TierShutdown;
             host.ShutdownState.Tier = EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Crash;
-            host.ShutdownState.TierSection = HostShutdownState.ShutdownTierSection.MainSection;
-            host.ShutdownState.TierSectionState = HostShutdownState.ShutdownTierSectionState.Done;
+            host.ShutdownState.TierSection = HostShutdownState.ShutdownTierSection.Main;
+            host.ShutdownState.TierSectionState = HostShutdownState.ShutdownTierSectionState.Finished;
             IpcServer.PushMessage(CommandType.Update, host);
         }
 
@@ -670,10 +672,10 @@ namespace EmergencyShutdown.WindowsService
         {
             host.ShutdownState = new HostShutdownState
             {
-                State = HostShutdownState.ShutdownState.HostShutdown,
+                State = HostShutdownState.ShutdownState.TierShutdown,
                 Tier = tier,
-                TierSection = HostShutdownState.ShutdownTierSection.PreSection,
-                TierSectionState = HostShutdownState.ShutdownTierSectionState.Done
+                TierSection = HostShutdownState.ShutdownTierSection.Pre,
+                TierSectionState = HostShutdownState.ShutdownTierSectionState.Finished
             };
             IpcServer.PushMessage(CommandType.Update, host);
 
@@ -710,7 +712,7 @@ namespace EmergencyShutdown.WindowsService
                 {
                     if (hostVm.Attributes.TryGetValue("summary.config.instanceUuid", out object vmUuid))
                     {
-                        if (dbTierVMs.Any(dbVm => dbVm.Uuid.ToString() == vmUuid.ToString()))
+                        if (dbTierVMs.Any(dbVm => dbVm.Uuid == new Guid(vmUuid.ToString())))
                         {
                             vmsInternal.Add(hostVm);
                         }
@@ -797,7 +799,7 @@ namespace EmergencyShutdown.WindowsService
                 host.ShutdownTimerInSeconds = 0;
                 host.ShutdownState = new HostShutdownState
                 {
-                    State = HostShutdownState.ShutdownState.GracePeriod
+                    State = HostShutdownState.ShutdownState.ShutdownAboutToStart
                 };
                 IpcServer.PushMessage(CommandType.Update, host);
             }
@@ -859,7 +861,7 @@ namespace EmergencyShutdown.WindowsService
                     return true;
                 }
 
-                if (hostSession.State != BaseSession.BaseSessionState.Logged_In)
+                if (hostSession.State != BaseSession.BaseSessionState.Connected)
                 {
                     LogHandler.Log.Warn("VM suspending could not finish due to connection loss to host.");
                     return false;
@@ -1068,9 +1070,9 @@ namespace EmergencyShutdown.WindowsService
                     {
                         Name = vm.Attributes["name"].ToString(),
                         Uuid = new Guid(vm.Attributes["summary.config.instanceUuid"].ToString()),
-                        ShutdownTier = EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Two
+                        ShutdownTier = EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Middle
                     });
-                    currentTier = EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Two;
+                    currentTier = EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Middle;
 
                     databaseChange = true;
                 }
@@ -1122,11 +1124,11 @@ namespace EmergencyShutdown.WindowsService
 
             switch (host.State)
             {
-                case Host.HostState.ReconnectNeeded:
-                    MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.HostReconnectNeededEvent, host));
+                case Host.HostState.Connected:
+                    MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.HostOnline, host));
                     break;
-                case Host.HostState.Disconnected:
-                    MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.HostDisconnectedEvent, host));
+                case Host.HostState.ConnectionFailure:
+                    MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.HostConnectionFailure, host));
                     break;
             }
         }
@@ -1204,11 +1206,11 @@ namespace EmergencyShutdown.WindowsService
 
             switch (vc.State)
             {
-                case VirtualCenter.VirtualCenterState.ReconnectNeeded:
-                    MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.VirtualCenterReconnectNeededEvent, vc));
+                case VirtualCenter.VirtualCenterState.Connected:
+                    MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.VcOnline, vc));
                     break;
-                case VirtualCenter.VirtualCenterState.Disconnected:
-                    MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.VirtualCenterDisconnectedEvent, vc));
+                case VirtualCenter.VirtualCenterState.ConnectionFailure:
+                    MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.VcConnectionFailure, vc));
                     break;
             }
         }
@@ -1270,7 +1272,7 @@ namespace EmergencyShutdown.WindowsService
                 if (!dbContext.Settings.Any())
                 {
                     Settings newSetting = new Settings();
-                    _ = newSetting.AddOrUpdate();
+                    newSetting.AddOrUpdate();
                 }
             }
 
@@ -1313,16 +1315,16 @@ namespace EmergencyShutdown.WindowsService
                 IpcServer.PushMessage(CommandType.Update, physicalHost);
             }
 
-            //Restore Scripts with LastRunState 1 (= Running) to 0 (= NoRun)
+            //Restore Scripts with LastRunState 1 (= Executing) to 0 (= None)
             List<Script> scripts;
             using (HypnOsContext dbContext = new HypnOsContext())
             {
                 scripts = new List<Script>(dbContext.Scripts.AsNoTracking().Include(i => i.PhysicalHost).Include(i => i.VirtualMachine)
-                    .Where(s => s.LastRunState == Script.ScriptRunState.Running));
+                    .Where(s => s.LastRunState == Script.ScriptRunState.Executing));
             }
             foreach (Script script in scripts)
             {
-                script.LastRunState = Script.ScriptRunState.NoRun;
+                script.LastRunState = Script.ScriptRunState.None;
                 IpcServer.PushMessage(CommandType.Update, script);
             }
 
@@ -1356,7 +1358,7 @@ namespace EmergencyShutdown.WindowsService
         private void InitializeComponent()
         {
             components = new Container();
-            ServiceName = "Pendulum";
+            ServiceName = "hypnOS";
         }
         #endregion
 
@@ -1389,7 +1391,7 @@ namespace EmergencyShutdown.WindowsService
                 if (programIsActive)
                 {
                     //Scripts
-                    List<ShutdownTier> tiers = new List<ShutdownTier> { EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.One, EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Two, EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Three };
+                    List<ShutdownTier> tiers = new List<ShutdownTier> { EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.First, EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Middle, EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Last };
 
                     foreach (ShutdownTier tier in tiers)
                     {
@@ -1453,10 +1455,10 @@ namespace EmergencyShutdown.WindowsService
             {
                 physicalHost.ShutdownState = new HostShutdownState
                 {
-                    State = HostShutdownState.ShutdownState.HostShutdown,
+                    State = HostShutdownState.ShutdownState.TierShutdown,
                     Tier = EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Crash,
-                    TierSection = HostShutdownState.ShutdownTierSection.PreSection,
-                    TierSectionState = HostShutdownState.ShutdownTierSectionState.InProgress
+                    TierSection = HostShutdownState.ShutdownTierSection.Pre,
+                    TierSectionState = HostShutdownState.ShutdownTierSectionState.Running
                 };
 
                 if (Settings.WaitForTiersOnShutdown)
@@ -1470,10 +1472,10 @@ namespace EmergencyShutdown.WindowsService
                 _ = ExecuteScripts(crashTierScripts, physicalHost, isForceShutdown, scriptTasks);
             }
 
-            physicalHost.ShutdownState.State = HostShutdownState.ShutdownState.HostShutdown;
+            physicalHost.ShutdownState.State = HostShutdownState.ShutdownState.TierShutdown;
             physicalHost.ShutdownState.Tier = EmergencyShutdown.Shared.MVVM.Utils.ShutdownTier.Crash;
-            physicalHost.ShutdownState.TierSection = HostShutdownState.ShutdownTierSection.MainSection;
-            physicalHost.ShutdownState.TierSectionState = HostShutdownState.ShutdownTierSectionState.Done;
+            physicalHost.ShutdownState.TierSection = HostShutdownState.ShutdownTierSection.Main;
+            physicalHost.ShutdownState.TierSectionState = HostShutdownState.ShutdownTierSectionState.Finished;
             IpcServer.PushMessage(CommandType.Update, physicalHost);
         }
 
@@ -1487,10 +1489,10 @@ namespace EmergencyShutdown.WindowsService
             List<Script> tierScripts = physicalHost.Scripts.Where(s => s.ShutdownTier == tier).ToList();
             physicalHost.ShutdownState = new HostShutdownState
             {
-                State = HostShutdownState.ShutdownState.HostShutdown,
+                State = HostShutdownState.ShutdownState.TierShutdown,
                 Tier = tier,
-                TierSection = HostShutdownState.ShutdownTierSection.PreSection,
-                TierSectionState = HostShutdownState.ShutdownTierSectionState.InProgress
+                TierSection = HostShutdownState.ShutdownTierSection.Pre,
+                TierSectionState = HostShutdownState.ShutdownTierSectionState.Running
             };
             IpcServer.PushMessage(CommandType.Update, physicalHost);
 
@@ -1500,7 +1502,7 @@ namespace EmergencyShutdown.WindowsService
                 return new ShutdownTierResponse(isShutdownCanceled: true);
             }
 
-            physicalHost.ShutdownState.TierSectionState = HostShutdownState.ShutdownTierSectionState.Done;
+            physicalHost.ShutdownState.TierSectionState = HostShutdownState.ShutdownTierSectionState.Finished;
 
             if (Settings.WaitForTiersOnShutdown)
             {
@@ -1508,8 +1510,8 @@ namespace EmergencyShutdown.WindowsService
                 WaitForTierSectionSync(physicalHost, Convert.ToInt32(Math.Floor(waitTime > 0 ? waitTime : 0)));
             }
 
-            physicalHost.ShutdownState.TierSection = HostShutdownState.ShutdownTierSection.MainSection;
-            physicalHost.ShutdownState.TierSectionState = HostShutdownState.ShutdownTierSectionState.Done;
+            physicalHost.ShutdownState.TierSection = HostShutdownState.ShutdownTierSection.Main;
+            physicalHost.ShutdownState.TierSectionState = HostShutdownState.ShutdownTierSectionState.Finished;
             IpcServer.PushMessage(CommandType.Update, physicalHost);
 
             if (Settings.WaitForTiersOnShutdown)
@@ -1527,7 +1529,7 @@ namespace EmergencyShutdown.WindowsService
             string timeout = WaitToMeetCondition(() =>
             {
                 bool lastTierSectionScriptNeedsToRun = HypnOsTaskManager.PhysicalHostShutdownTaskDictionary.Any(kvp => kvp.Key.Scripts.Any(script => script.ShutdownTier == host.ShutdownState.Tier));
-                if ((host.ShutdownState.TierSection == HostShutdownState.ShutdownTierSection.PreSection) && !lastTierSectionScriptNeedsToRun)
+                if ((host.ShutdownState.TierSection == HostShutdownState.ShutdownTierSection.Pre) && !lastTierSectionScriptNeedsToRun)
                 {
                     return true;
                 }
@@ -1553,13 +1555,13 @@ namespace EmergencyShutdown.WindowsService
                     LogHandler.Log.Error($"Failed to find script in database '{script.Descriptor}'");
                     return;
                 }
-                if (dbScript.LastRunState == Script.ScriptRunState.Running)
+                if (dbScript.LastRunState == Script.ScriptRunState.Executing)
                 {
                     LogHandler.Log.Info($"Execution of script '{script.Descriptor}' cancelled: already running");
                     return;
                 }
 
-                script.LastRunState = Script.ScriptRunState.Running;
+                script.LastRunState = Script.ScriptRunState.Executing;
             }
 
             try
@@ -1581,11 +1583,24 @@ namespace EmergencyShutdown.WindowsService
             {
                 lock (script.ScriptExecutionFlagLock)
                 {
-                    script.LastRunState = Script.ScriptRunState.Error;
+                    script.LastRunState = Script.ScriptRunState.Failure;
                 }
                 IpcServer.PushMessage(CommandType.Update, script);
                 LogHandler.Log.Error($"Script '{script.Descriptor}': Unexpected error during script execution: {ex}");
             }
+        }
+
+        private static void EvaluateResult(Script script, ScriptResult result)
+        {
+            lock (script.ScriptExecutionFlagLock)
+            {
+                script.LastRunState = result.PsInvocationState == System.Management.Automation.PSInvocationState.Completed && !script.IsTimeout
+                    ? Script.ScriptRunState.Success
+                    : Script.ScriptRunState.Failure;
+            }
+            string output = string.Join(Environment.NewLine, result.Output?.Select(o => o?.ToString()) ?? Enumerable.Empty<string>());
+            LogHandler.Log.Info($"Script '{script.Descriptor}' finished with state '{result.PsInvocationState}' ({script.LastRunState}), output: {output}");
+            IpcServer.PushMessage(CommandType.Update, script);
         }
 
         public static void UpsTask(Ups ups, CancellationToken cancellationToken, bool firstRun = true)
@@ -1607,7 +1622,7 @@ namespace EmergencyShutdown.WindowsService
 
                         //Return value for TimeOnBattery:      == 0 <- on Mains ... > 0 <- on Battery
                         long upsOnBatterySince = resultItems[0].Value.GetType() == typeof(TimeTicks) ? ((TimeTicks)resultItems[0].Value).Milliseconds : (int)(resultItems[0].Value as Integer32);
-                        ups.State = upsOnBatterySince > 0 ? Ups.UpsState.OnBattery : Ups.UpsState.OnMains;
+                        ups.State = upsOnBatterySince > 0 ? Ups.UpsState.OnBattery : Ups.UpsState.Online;
 
                         //Return value for BatteryCapacity:    No battery detected? -> null ...  : -> string
                         if (resultItems[1].Value != null)
@@ -1618,7 +1633,7 @@ namespace EmergencyShutdown.WindowsService
                     }
                     else
                     {
-                        ups.State = Ups.UpsState.NotResponding;
+                        ups.State = Ups.UpsState.ConnectionFailure;
                     }
 
                     Thread.Sleep(Settings.UpsTaskDelayInMilliseconds);
@@ -1649,14 +1664,14 @@ namespace EmergencyShutdown.WindowsService
             MailDefinitionFactory.MailEvent mail;
             switch (ups.State)
             {
-                case Ups.UpsState.NotResponding:
-                    mail = MailDefinitionFactory.MailEvent.UpsNotRespondingEvent;
+                case Ups.UpsState.ConnectionFailure:
+                    mail = MailDefinitionFactory.MailEvent.UpsConnectionFailure;
                     break;
                 case Ups.UpsState.OnBattery:
-                    mail = MailDefinitionFactory.MailEvent.UpsOnBatteryEvent;
+                    mail = MailDefinitionFactory.MailEvent.UpsOnBattery;
                     break;
-                case Ups.UpsState.OnMains:
-                    mail = MailDefinitionFactory.MailEvent.UpsOnMainsEvent;
+                case Ups.UpsState.Online:
+                    mail = MailDefinitionFactory.MailEvent.UpsOnline;
                     break;
                 default:
                     return;

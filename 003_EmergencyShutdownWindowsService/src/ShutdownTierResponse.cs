@@ -5,10 +5,10 @@ namespace EmergencyShutdown.WindowsService
         public bool IsShutdownCanceled;
         public bool RetryShutdownTier;
 
-        public ShutdownTierResponse(bool isShutdownCanceledArg, bool retryShutdownTierArg)
+        public ShutdownTierResponse(bool isShutdownCanceled, bool retryShutdownTier = false)
         {
-            IsShutdownCanceled = isShutdownCanceledArg;
-            RetryShutdownTier = retryShutdownTierArg;
+            IsShutdownCanceled = isShutdownCanceled;
+            RetryShutdownTier = retryShutdownTier;
         }
     }
 }

@@ -13,7 +13,6 @@ using EmergencyShutdown.Shared.Database;
 using EmergencyShutdown.Shared.MVVM;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.Shared.MVVM.Utils;
-using JB.Collections.Reactive;
 using Microsoft.EntityFrameworkCore;
 using Vim25Api;
 
@@ -205,7 +204,7 @@ namespace EmergencyShutdown.Shared.vSphere {
             }
         }
 
-        public void CreateFilters(Action filtersCreatedAndFirstUpdateReceivedCallback) {
+        public void CreateFilters(Action filtersCreatedAndFirstUpdateReceivedCallback = null) {
             if (State != BaseSessionState.Connected || _hasFilters)
                 return;
 
@@ -348,7 +347,7 @@ namespace EmergencyShutdown.Shared.vSphere {
 
                                             if (vmInfo.vmUuid != null) {
                                                 using (var db = new HypnOsContext()) {
-                                                    var foundVm = db.VirtualMachines.Include(i => i.Script).FirstOrDefault(i => i.Uuid.ToString() == vmInfo.vmUuid);
+                                                    var foundVm = db.VirtualMachines.Include(i => i.Script).FirstOrDefault(i => i.Uuid == new Guid(vmInfo.vmUuid));
                                                     if (foundVm != null) {
                                                         shutdownTier = foundVm.ShutdownTier;
                                                         script = foundVm.Script;
@@ -391,8 +390,9 @@ namespace EmergencyShutdown.Shared.vSphere {
                     }
                 }
 
+                // Ask the server to answer within a minute, before the client's timeout (which Mono applies to asynchronous calls too) ends the wait
                 Task.Factory.FromAsync(
-                    (cb, o) => vimService.BeginWaitForUpdatesEx(ServiceContent.propertyCollector, DataVersion, null, cb, o),
+                    (cb, o) => vimService.BeginWaitForUpdatesEx(ServiceContent.propertyCollector, DataVersion, new WaitOptions { maxWaitSeconds = 60 }, cb, o),
                     WaitForUpdatesExCompleted,
                     vimService);
             } catch (SoapException) {

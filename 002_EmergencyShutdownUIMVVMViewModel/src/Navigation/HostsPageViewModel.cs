@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Input;
 using EmergencyShutdown.Shared;
 using EmergencyShutdown.Shared.Database;
-using EmergencyShutdown.Shared.IpcBase.Message;
+using static EmergencyShutdown.Shared.IpcBase.Message;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.Shared.vSphere;
 using EmergencyShutdown.UI.MVVM.Views.Windows;
@@ -98,10 +98,10 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels.Navigation
                                                                                                       if (result != MessageBoxResult.OK)
                                                                                                           return;
 
-                                                                                                      // The shutdown is requested by sending an UpdateData
+                                                                                                      // The shutdown is requested by sending a Shutdown
                                                                                                       // message with the selected host to the background
                                                                                                       // service. The page itself shuts nothing down.
-                                                                                                      MainWindow.IpcClient.PushMessage(CommandType.UpdateData, SelectedHostModel);
+                                                                                                      MainWindow.IpcClient.PushMessage(CommandType.Shutdown, SelectedHostModel);
                                                                                                   },
                                                                                                   o =>
                                                                                                   {
@@ -162,7 +162,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels.Navigation
                                                                                         // so the list no longer shows the host.
                                                                                         SelectedHostModel.Remove();
                                                                                         SessionStore.RemoveSession(SelectedHostModel);
-                                                                                        MainWindow.IpcClient.PushMessage(CommandType.RemoveHost, SelectedHostModel);
+                                                                                        MainWindow.IpcClient.PushMessage(CommandType.Remove, SelectedHostModel);
                                                                                         UpdateFromDatabase();
                                                                                     }));
             }

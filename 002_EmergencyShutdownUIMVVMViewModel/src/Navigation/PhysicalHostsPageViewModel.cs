@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Input;
 using EmergencyShutdown.Shared;
 using EmergencyShutdown.Shared.Database;
-using EmergencyShutdown.Shared.IpcBase.Message;
+using static EmergencyShutdown.Shared.IpcBase.Message;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.Shared.vSphere;
 using EmergencyShutdown.UI.MVVM.ViewModels.Windows;
@@ -95,10 +95,10 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels.Navigation
                                                                                                             // contacting the service.
                                                                                                             if (result != MessageBoxResult.OK)
                                                                                                                 return;
-                                                                                                            // The shutdown is requested by sending an UpdateData
+                                                                                                            // The shutdown is requested by sending a Shutdown
                                                                                                             // message with the selected server to the background
                                                                                                             // service.
-                                                                                                            MainWindow.IpcClient.PushMessage(CommandType.UpdateData, SelectedPhysicalHost);
+                                                                                                            MainWindow.IpcClient.PushMessage(CommandType.Shutdown, SelectedPhysicalHost);
                                                                                                         },
                                                                                                         o =>
                                                                                                         {
@@ -147,10 +147,10 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels.Navigation
                                                                                                         if (result != MessageBoxResult.OK)
                                                                                                             return;
                                                                                                         // Delete the row, notify the service with
-                                                                                                        // RemoveHost, then reload the list. No session is
+                                                                                                        // Remove, then reload the list. No session is
                                                                                                         // dropped for physical servers.
                                                                                                         SelectedPhysicalHost.Remove();
-                                                                                                        MainWindow.IpcClient.PushMessage(CommandType.RemoveHost, SelectedPhysicalHost);
+                                                                                                        MainWindow.IpcClient.PushMessage(CommandType.Remove, SelectedPhysicalHost);
                                                                                                         UpdateFromDatabase();
                                                                                                     }));
             }

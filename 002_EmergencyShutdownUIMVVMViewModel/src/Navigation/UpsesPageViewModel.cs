@@ -1,7 +1,7 @@
 using System.Windows;
 using EmergencyShutdown.Shared;
 using EmergencyShutdown.Shared.Database;
-using EmergencyShutdown.Shared.IpcBase.Message;
+using static EmergencyShutdown.Shared.IpcBase.Message;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.Shared.vSphere;
 using EmergencyShutdown.UI.MVVM.Views.Windows;

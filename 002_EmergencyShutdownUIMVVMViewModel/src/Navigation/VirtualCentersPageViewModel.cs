@@ -4,7 +4,7 @@ using System.Windows.Input;
 using System.Collections.ObjectModel;
 using EmergencyShutdown.Shared;
 using EmergencyShutdown.Shared.Database;
-using EmergencyShutdown.Shared.IpcBase.Message;
+using static EmergencyShutdown.Shared.IpcBase.Message;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.Shared.vSphere;
 using EmergencyShutdown.UI.MVVM.Views.Windows;
@@ -102,10 +102,10 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels.Navigation
                                                                                                           if (result != MessageBoxResult.OK)
                                                                                                               return;
                                                                                                           // Delete the row, drop the cached session, notify
-                                                                                                          // the service with RemoveHost, then reload the list.
+                                                                                                          // the service with Remove, then reload the list.
                                                                                                           SelectedVirtualCenter.Remove();
                                                                                                           SessionStore.RemoveSession(SelectedVirtualCenter);
-                                                                                                          MainWindow.IpcClient.PushMessage(CommandType.RemoveHost, SelectedVirtualCenter);
+                                                                                                          MainWindow.IpcClient.PushMessage(CommandType.Remove, SelectedVirtualCenter);
                                                                                                           UpdateFromDatabase();
                                                                                                       }));
             }

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
-using EmergencyShutdown.Shared.IpcBase;
+using static EmergencyShutdown.Shared.IpcBase;
 using EmergencyShutdown.Shared.MVVM;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.Shared.vSphere;
@@ -187,7 +187,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels.Windows
                 if (CurrentScript.VirtualMachine != null)
                 {
                     SessionStore.UpdateScriptForAllActiveSessions(CurrentScript.VirtualMachine);
-                    MainWindow.IpcClient.PushMessage(Message.CommandType.UpdateScript, CurrentScript.VirtualMachine);
+                    MainWindow.IpcClient.PushMessage(Message.CommandType.VmScript, CurrentScript.VirtualMachine);
                 }
             }
             catch (Exception e)

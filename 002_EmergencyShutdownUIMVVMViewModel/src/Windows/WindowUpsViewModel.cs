@@ -13,7 +13,6 @@ using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.UI.MVVM.Views.Windows;
 using Message = EmergencyShutdown.Shared.IpcBase.Message;
 using ViewModelLocator;
-using ViewModelLocator.ViewModelsInitializationStates;
 using Application = System.Windows.Application;
 using System.Runtime.CompilerServices;
 using EmergencyShutdown.Shared.Database;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
-using EmergencyShutdown.Shared.IpcBase;
+using static EmergencyShutdown.Shared.IpcBase;
 using EmergencyShutdown.Shared.MVVM;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.Shared.vSphere;

@@ -49,13 +49,13 @@ namespace EmergencyShutdown.WindowsService.HostVisitor
             {
                 UpsStateEx stateEx = ups.UpsStateEx;
                 return stateEx.CurrentState == Ups.UpsState.OnBattery
-                       || (stateEx.CurrentState == Ups.UpsState.CommunicationError && stateEx.PreviousState == Ups.UpsState.OnBattery);
+                       || (stateEx.CurrentState == Ups.UpsState.ConnectionFailure && stateEx.PreviousState == Ups.UpsState.OnBattery);
             };
 
             int onBatteryUps = affectedUps.Count(u => OnBatteryCondition(u));
             if (handleNotRespondingUpsAsOnBattery)
             {
-                onBatteryUps = affectedUps.Count(u => u.State == Ups.UpsState.OnBattery || u.State == Ups.UpsState.CommunicationError);
+                onBatteryUps = affectedUps.Count(u => u.State == Ups.UpsState.OnBattery || u.State == Ups.UpsState.ConnectionFailure);
             }
             return affectedUps.Count - onBatteryUps < minUpsOnline;
         }

@@ -1,4 +1,4 @@
-using EmergencyShutdown.Shared.IpcBase.Message;
+using static EmergencyShutdown.Shared.IpcBase.Message;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.Shared.MVVM.Utils;
 using EmergencyShutdown.Shared.Mailing;
@@ -17,7 +17,7 @@ namespace EmergencyShutdown.WindowsService.HostVisitor
         {
             ResetShutdownFlags(host);
             Pendulum.IpcServer.PushMessage(CommandType.RemoveCriticalHostFromList, host);
-            MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.HostShutdownStartDenied, host));
+            MailBuffer.Add(new MailBuffer.Item(MailDefinitionFactory.MailEvent.HostRecovered, host));
         }
 
         private static void ResetShutdownFlags(BaseHost affectedHost)
@@ -25,7 +25,7 @@ namespace EmergencyShutdown.WindowsService.HostVisitor
             affectedHost.IsShutdownCompleted = false;
             affectedHost.ShutdownState = new HostShutdownState()
             {
-                State = HostShutdownState.ShutdownState.Ok
+                State = HostShutdownState.ShutdownState.Idle
             };
         }
     }

@@ -8,13 +8,13 @@ namespace EmergencyShutdown.WindowsService.HostVisitor
         {
             //CreatePhysicalHostShutdownTask is synchronous to add the shutdown-task into the physical host task dictionary to ensure
             //that the shutdown-task is known beyond this method (required for, e.g. the CheckShutdownFlow-method))
-            HypnOsTaskManager.CreatePhysicalHostShutdownTask(physicalHost, shutdownEvenWithoutTest: false);
+            HypnOsTaskManager.CreatePhysicalHostShutdownTask(physicalHost, isForceShutdown: false);
         }
 
         public static void Run(Host host)
         {
             //shutdown-task needs to be added to dictionary synchronously in order to complete shutdown-flow for physical hosts
-            HypnOsTaskManager.CreateShutdownTask(host, shutdownEvenWithoutTest: false);
+            HypnOsTaskManager.CreateShutdownTask(host, isForceShutdown: false);
         }
     }
 }

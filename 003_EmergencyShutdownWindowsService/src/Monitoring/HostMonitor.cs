@@ -7,12 +7,12 @@ namespace EmergencyShutdown.WindowsService.Monitoring
 {
     public class HostMonitor : ConnectionMonitor
     {
-        public HostMonitor(Host host) : base(host, MailDefinitionFactory.MailEvent.HostMonitorConnectionFailure)
+        public HostMonitor(Host host) : base(host, MailDefinitionFactory.MailEvent.HostConnectionTrialFailure)
         {}
 
         protected override BaseSession GetSession()
         {
-            return new HostSession((Host)CredentialsWithUrlInstance, testConnectionOnly: false);
+            return new HostSession((Host)CredentialsWithUrlInstance, isMasterSession: false);
         }
 
         protected override bool IsExistingSessionConnected()

@@ -10,7 +10,7 @@ namespace EmergencyShutdown.WindowsService.Monitoring
 {
     public class ScriptMonitor : Monitor
     {
-        public override MailBuffer.Item FailureMailItem => new MailBuffer.Item(MailDefinitionFactory.MailEvent.TestScriptExecutionFailure, Script);
+        public override MailBuffer.Item FailureMailItem => new MailBuffer.Item(MailDefinitionFactory.MailEvent.ScriptTestFailure, Script);
 
         public override string FailureMessage => $"Test script ({Script.TestScriptPath}) execution failed for script with ID {Script.ScriptId}";
 

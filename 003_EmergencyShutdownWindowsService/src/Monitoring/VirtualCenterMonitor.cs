@@ -8,12 +8,12 @@ namespace EmergencyShutdown.WindowsService.Monitoring
     public class VirtualCenterMonitor : ConnectionMonitor
     {
         public VirtualCenterMonitor(VirtualCenter vc)
-            : base(vc, MailDefinitionFactory.MailEvent.VirtualCenterMonitorConnectionFailure)
+            : base(vc, MailDefinitionFactory.MailEvent.VcConnectionTrialFailure)
         {}
 
         protected override BaseSession GetSession()
         {
-            return new VirtualCenterSession((VirtualCenter)CredentialsWithUrlInstance, testConnectionOnly: false);
+            return new VirtualCenterSession((VirtualCenter)CredentialsWithUrlInstance, isMasterSession: false);
         }
 
         protected override bool IsExistingSessionConnected()
