@@ -1691,7 +1691,7 @@ namespace EmergencyShutdown.WindowsService
                 var baseHosts = new List<BaseHost>();
                 using (HypnOsContext dbContext = new HypnOsContext())
                 {
-                    baseHosts.AddRange(dbContext.PhysicalHosts.AsNoTracking().Include(i => i.UpsPhysicalHosts).Include(i => i.Scripts)
+                    baseHosts.AddRange(dbContext.PhysicalHosts.AsNoTracking().Include(i => i.UpsPhysicalHosts).Include(i => i.Scripts).AsEnumerable()
                         .Where(ph => ups.UpsPhysicalHosts.Any(hua => ph.PhysicalHostId == hua.PhysicalHostId)));
                 }
                 baseHosts.AddRange(HypnOsTaskManager.HostTaskDictionary.Where(h => ups.UpsHosts.Any(hua => h.Key.HostId == hua.HostId)).Select(kvp => kvp.Key));

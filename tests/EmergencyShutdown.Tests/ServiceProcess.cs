@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using EmergencyShutdown.Shared;
 using NamedPipeWrapper;
@@ -10,35 +11,32 @@ using Xunit;
 namespace EmergencyShutdown.Tests
 {
     /// <summary>
-    /// The built service, copied to a temporary folder and run with Mono's service host as the README says.
-    /// The database the test prepared (its own hypnOS.db) goes with it, unless it is started fresh.
+    /// The built service, run with Mono's service host as the README says. By default it runs in the test's
+    /// own folder, where the service's build output lies, and shares the database with the test as it shares it
+    /// with the console; a fresh one runs from a copy in a temporary folder.
     /// </summary>
     public sealed class ServiceProcess : IDisposable
     {
-        public string Folder { get; } = Path.Combine(Path.GetTempPath(), "svc-" + Guid.NewGuid().ToString("N"));
+        private static readonly string TestFolder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+        private readonly bool _fresh;
+        private readonly int _pid;
 
-        private static string TestDatabaseFile => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "hypnOS.db");
+        public string Folder { get; }
 
         public ServiceProcess(bool fresh = false)
         {
-            var binFolder = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/'));
-            var repository = binFolder;
-            while (!File.Exists(Path.Combine(repository.FullName, "EmergencyShutdown.sln")))
+            _fresh = fresh;
+            Folder = fresh ? Path.Combine(Path.GetTempPath(), "svc-" + Guid.NewGuid().ToString("N")) : TestFolder;
+            if (fresh)
             {
-                repository = repository.Parent;
+                foreach (var file in Directory.GetFiles(TestFolder, "*", SearchOption.AllDirectories).Where(f => !f.Contains("hypnOS.db") && !f.Contains("/Logs/")))
+                {
+                    var target = Path.Combine(Folder, file.Substring(TestFolder.Length + 1));
+                    Directory.CreateDirectory(Path.GetDirectoryName(target));
+                    File.Copy(file, target);
+                }
             }
-            var built = Path.Combine(repository.FullName, "003_EmergencyShutdownWindowsService", "bin", binFolder.Parent.Name, binFolder.Name);
-            foreach (var file in Directory.GetFiles(built, "*", SearchOption.AllDirectories))
-            {
-                var target = Path.Combine(Folder, file.Substring(built.Length + 1));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
-            File.Delete(Path.Combine(Folder, "hypnOS.db"));
-            if (!fresh)
-            {
-                File.Copy(TestDatabaseFile, Path.Combine(Folder, "hypnOS.db"));
-            }
+            File.Delete(Path.Combine(Folder, "Logs", "service.log"));
 
             var start = new ProcessStartInfo("mono-service", $"--debug -l:{Folder}/service.lock EmergencyShutdown.WindowsService.exe")
             {
@@ -69,21 +67,26 @@ namespace EmergencyShutdown.Tests
             }
         }
 
-        public void WaitForLog(string text, int seconds = 60)
+        public static void WaitFor(Func<bool> condition, int seconds = 60)
         {
-            for (var i = 0; i < seconds * 5 && !Log.Contains(text); i++)
+            for (var i = 0; i < seconds * 5 && !condition(); i++)
             {
                 Thread.Sleep(200);
             }
-            Assert.Contains(text, Log);
+            Assert.True(condition());
+        }
+
+        public void WaitForLog(string text, int seconds = 60)
+        {
+            WaitFor(() => Log.Contains(text), seconds);
         }
 
         /// <summary>
-        /// Copies the service's database over the test's own, so that the test reads it with the models.
+        /// Copies the database of a fresh service over the test's own, so that the test reads it with the models.
         /// </summary>
         public void PullDatabase()
         {
-            File.Copy(Path.Combine(Folder, "hypnOS.db"), TestDatabaseFile, true);
+            File.Copy(Path.Combine(Folder, "hypnOS.db"), Path.Combine(TestFolder, "hypnOS.db"), true);
         }
 
         public NamedPipeClient<IpcBase.Message> Connect(ConcurrentQueue<IpcBase.Message> received)
@@ -95,11 +98,9 @@ namespace EmergencyShutdown.Tests
             return client;
         }
 
-        private readonly int _pid;
-
         private void Signal(string signal)
         {
-            Process.Start("kill", $"-{signal} {_pid}").WaitForExit();
+            Process.Start(new ProcessStartInfo("kill", $"-{signal} {_pid}") { UseShellExecute = false, RedirectStandardError = true }).WaitForExit();
         }
 
         public void Stop()
@@ -112,7 +113,11 @@ namespace EmergencyShutdown.Tests
         {
             Signal("KILL");
             Thread.Sleep(500);
-            Directory.Delete(Folder, true);
+            File.Delete(Path.Combine(Folder, "service.lock"));
+            if (_fresh)
+            {
+                Directory.Delete(Folder, true);
+            }
         }
     }
 }

@@ -65,6 +65,15 @@ namespace EmergencyShutdown.Tests
             Assert.Equal("/tmp/vm.ps1", stored.Script.ScriptPath);
             Assert.All(session.VirtualMachines.Where(vm => vm != stored), vm => Assert.Equal(ShutdownTier.Unknown, vm.Attributes["ShutdownTier"]));
             Assert.DoesNotContain(session.VirtualMachines, vm => vm.IsHypnOS);
+            SessionStore.UpdateShutdownTierForAllActiveSessions(new VirtualMachine { Uuid = uuid, ShutdownTier = ShutdownTier.Last });
+            Assert.Equal(ShutdownTier.Last, stored.Attributes["ShutdownTier"]);
+            using (var db = new HypnOsContext())
+            {
+                db.Scripts.RemoveRange(db.Scripts);
+                db.SaveChanges();
+            }
+            SessionStore.UpdateScriptForAllActiveSessions(new VirtualMachine { Uuid = uuid });
+            Assert.Null(stored.Script);
             SessionStore.RemoveSession(host);
             Assert.Equal(Host.HostState.ConnectionFailure, host.State);
 

@@ -29,7 +29,7 @@ namespace EmergencyShutdown.WindowsService.Monitoring
         protected override async Task<bool> DoTest()
         {
             var session = GetSession();
-            if (IsExistingSessionConnected() == false || session.EnsureLogin(null, 120000))
+            if (IsExistingSessionConnected() || session.EnsureLogin(null, 120000))
             {
                 if (session.State == BaseSession.BaseSessionState.Connected)
                 {

@@ -35,7 +35,9 @@ namespace EmergencyShutdown.Shared.MVVM.Models
         private ICollection<PhysicalHostUpsAssignment> _upsPhysicalHosts;
         private UpsStateEx _upsStateEx;
         private object _upsStateLock = new object();
+        [NonSerialized]
         private EventHandler<UpsStateChangedEventArgs> _upsStateChangedEvent;
+        [NonSerialized]
         private EventHandler<UpsBatteryCapacityChangedEventArgs> _upsBatteryCapacityChangedEvent;
 
         public Ups()
