@@ -110,7 +110,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                     },
                     o =>
                     {
-                        return _selectedVirtualMachine?.Script != null;
+                        return _selectedVirtualMachine.Script != null;
                     }
                     ));
             }
@@ -127,7 +127,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                 return this._executeScriptCommand ?? (this._executeScriptCommand =
                     new RelayCommand(p =>
                     {
-                        if (_selectedVirtualMachine?.Script == null)
+                        if (_selectedVirtualMachine.Script == null)
                         {
                             return;
                         }
@@ -146,7 +146,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                     },
                     o =>
                     {
-                        if (_selectedVirtualMachine?.Script == null)
+                        if (_selectedVirtualMachine.Script == null)
                         {
                             return false;
                         }
@@ -203,7 +203,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                     },
                     o =>
                     {
-                        return _selectedVirtualMachine?.Script != null;
+                        return _selectedVirtualMachine.Script != null;
                     }
                     ));
             }
@@ -241,7 +241,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                     },
                     o =>
                     {
-                        return _selectedVirtualMachine?.Script != null;
+                        return _selectedVirtualMachine.Script != null;
                     }
                     ));
             }

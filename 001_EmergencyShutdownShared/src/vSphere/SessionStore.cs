@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using EmergencyShutdown.Shared.Database;
 using EmergencyShutdown.Shared.MVVM.Models;
+using Microsoft.EntityFrameworkCore;
 
 namespace EmergencyShutdown.Shared.vSphere {
     /// <summary>
@@ -56,7 +57,7 @@ namespace EmergencyShutdown.Shared.vSphere {
         public static void UpdateScriptForAllActiveSessions(VirtualMachine vm) {
             Script script;
             using (var db = new HypnOsContext()) {
-                script = db.Scripts.FirstOrDefault(s => s.VirtualMachineUuid == vm.Uuid);
+                script = db.Scripts.Include(s => s.VirtualMachine).FirstOrDefault(s => s.VirtualMachineUuid == vm.Uuid);
             }
 
             foreach (var heldVm in HeldVirtualMachines(vm)) {
