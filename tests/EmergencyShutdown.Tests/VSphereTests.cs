@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
-using System.Threading;
 using EmergencyShutdown.Shared.Database;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.Shared.MVVM.Utils;
@@ -30,15 +29,6 @@ namespace EmergencyShutdown.Tests
             var session = (HostSession)SessionStore.GetOrAddSession(new HostSession(host, true));
             Assert.True(session.EnsureLogin(userSession => session.CreateFilters()));
             return session;
-        }
-
-        private static void WaitFor(Func<bool> condition)
-        {
-            for (var i = 0; i < 100 && !condition(); i++)
-            {
-                Thread.Sleep(200);
-            }
-            Assert.True(condition());
         }
 
         [Fact]
@@ -95,8 +85,8 @@ namespace EmergencyShutdown.Tests
             session.VimService.ShutdownGuest(withTools.MoRef);
             session.VimService.SuspendVM_Task(withoutTools.MoRef);
 
-            WaitFor(() => VirtualMachinePowerState.poweredOff.Equals(withTools.Attributes["runtime.powerState"])
-                          && VirtualMachinePowerState.suspended.Equals(withoutTools.Attributes["runtime.powerState"]));
+            ServiceProcess.WaitFor(() => VirtualMachinePowerState.poweredOff.Equals(withTools.Attributes["runtime.powerState"])
+                          && VirtualMachinePowerState.suspended.Equals(withoutTools.Attributes["runtime.powerState"]), 20);
             Assert.Contains(changes, e => e.MoRef.Value == withTools.MoRef.Value && e.PropertyChanges.Any(c => c.name == "runtime.powerState"));
             SessionStore.RemoveSession(host);
         }
@@ -115,7 +105,7 @@ namespace EmergencyShutdown.Tests
                 propSet = new[] { new PropertySpec { type = "Task", pathSet = new[] { "info" } } }
             };
             TaskInfo info = null;
-            WaitFor(() => (info = (TaskInfo)session.VimService.RetrieveProperties(session.ServiceContent.propertyCollector, new[] { filter })[0].propSet[0].val).state == TaskInfoState.success);
+            ServiceProcess.WaitFor(() => (info = (TaskInfo)session.VimService.RetrieveProperties(session.ServiceContent.propertyCollector, new[] { filter })[0].propSet[0].val).state == TaskInfoState.success, 20);
 
             Assert.Equal("Task", session.VimService.ShutdownHost_Task(hostMoRef, true).type);
             SessionStore.RemoveSession(host);
