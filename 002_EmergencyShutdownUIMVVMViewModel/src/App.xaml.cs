@@ -12,7 +12,7 @@ namespace EmergencyShutdown.UI
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
-            LogHandler.Initialize("log.config");
+            LogHandler.Initialize("console.log.config");
             // Application.MainWindow would hide the window class, so it is named in full.
             MVVM.Views.Windows.MainWindow.IpcClient = new IpcClient();
             new MVVM.Views.Windows.MainWindow().Show();

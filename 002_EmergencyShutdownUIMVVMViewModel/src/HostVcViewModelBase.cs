@@ -110,7 +110,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                     },
                     o =>
                     {
-                        return _selectedVirtualMachine.Script != null;
+                        return _selectedVirtualMachine != null && _selectedVirtualMachine.Script != null;
                     }
                     ));
             }
@@ -146,7 +146,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                     },
                     o =>
                     {
-                        if (_selectedVirtualMachine.Script == null)
+                        if (_selectedVirtualMachine == null || _selectedVirtualMachine.Script == null)
                         {
                             return false;
                         }
@@ -203,7 +203,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                     },
                     o =>
                     {
-                        return _selectedVirtualMachine.Script != null;
+                        return _selectedVirtualMachine != null && _selectedVirtualMachine.Script != null;
                     }
                     ));
             }
@@ -241,7 +241,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                     },
                     o =>
                     {
-                        return _selectedVirtualMachine.Script != null;
+                        return _selectedVirtualMachine != null && _selectedVirtualMachine.Script != null;
                     }
                     ));
             }

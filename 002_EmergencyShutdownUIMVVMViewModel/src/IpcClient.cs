@@ -30,7 +30,7 @@ namespace EmergencyShutdown.UI
         }
 
         /// <summary>
-        /// Messages pushed while the service is not connected are sent once it is.
+        /// Messages pushed while the service is not connected are dropped.
         /// </summary>
         public void PushMessage(Message.CommandType commandType, object obj)
         {

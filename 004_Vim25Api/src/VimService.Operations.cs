@@ -3,6 +3,8 @@
 // names the types the server may send as the value of a property (xsi:type in DynamicProperty.val
 // and PropertyChange.val): DynamicData brings its subclasses, the ArrayOf... wrappers and enums
 // are listed one by one.
+// SoapHttpClientProtocol.BeginInvoke finds an operation through its synchronous method (its SOAP
+// attributes), so each operation keeps that method even where only the Begin/End forms are called.
 namespace Vim25Api {
     using System.Xml.Serialization;
     

@@ -31,8 +31,6 @@ namespace Vim25Api {
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(ClusterDrsConfigInfo))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(ClusterDasConfigInfo))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(GuestNicInfo))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(HostHardwareInfo))]
-    [System.Xml.Serialization.XmlIncludeAttribute(typeof(HostSystemInfo))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(HostCpuPackage))]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(VsanHostConfigInfo))]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020")]
@@ -876,59 +874,6 @@ namespace Vim25Api {
             }
             set {
                 this.ipAddressField = value;
-            }
-        }
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
-    public partial class HostHardwareInfo : DynamicData {
-        private HostSystemInfo systemInfoField;
-        
-        private HostCpuPackage[] cpuPkgField;
-        
-        /// <remarks/>
-        public HostSystemInfo systemInfo {
-            get {
-                return this.systemInfoField;
-            }
-            set {
-                this.systemInfoField = value;
-            }
-        }
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute("cpuPkg")]
-        public HostCpuPackage[] cpuPkg {
-            get {
-                return this.cpuPkgField;
-            }
-            set {
-                this.cpuPkgField = value;
-            }
-        }
-    }
-    
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.18020")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
-    public partial class HostSystemInfo : DynamicData {
-        private string uuidField;
-        
-        /// <remarks/>
-        public string uuid {
-            get {
-                return this.uuidField;
-            }
-            set {
-                this.uuidField = value;
             }
         }
     }

@@ -1,8 +1,7 @@
 // Stand-in for the NamedPipeWrapper library (not served by NuGet): only the members this project calls.
 // Connects on a background thread and connects again whenever the server goes away, until Stop().
-// Messages pushed while not connected are kept and sent once connected.
+// Messages go only to a connected server: pushed while none is connected, they are dropped.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.IO.Pipes;
 using System.Threading;
@@ -13,7 +12,6 @@ namespace NamedPipeWrapper
     {
         private readonly object _lock = new object();
         private readonly string _pipeName;
-        private readonly List<byte[]> _pending = new List<byte[]>();
         private readonly ManualResetEventSlim _connected = new ManualResetEventSlim(false);
         private NamedPipeConnection<T, T> _connection;
         private bool _running;
@@ -57,8 +55,7 @@ namespace NamedPipeWrapper
             if (frame == null) return;
             lock (_lock)
             {
-                if (_connection != null) _connection.Enqueue(frame);
-                else _pending.Add(frame);
+                _connection?.Enqueue(frame);
             }
         }
 
@@ -93,8 +90,6 @@ namespace NamedPipeWrapper
                 {
                     if (!_running) { pipe.Dispose(); return; }
                     _connection = connection;
-                    foreach (var frame in _pending) connection.Enqueue(frame);
-                    _pending.Clear();
                     _connected.Set();
                     connection.Open();
                 }

@@ -17,9 +17,9 @@ namespace NamedPipeWrapper
     public sealed class NamedPipeConnection<TRead, TWrite>
     {
         private const int MaxMessageLength = 64 * 1024 * 1024;
-        private static int _lastId;
 
         private readonly PipeStream _pipe;
+        private readonly string _role;
         private readonly BlockingCollection<byte[]> _outbox = new BlockingCollection<byte[]>();
         private readonly ManualResetEventSlim _closed = new ManualResetEventSlim(false);
         private Thread _writer;
@@ -32,18 +32,7 @@ namespace NamedPipeWrapper
         internal NamedPipeConnection(PipeStream pipe, string role)
         {
             _pipe = pipe;
-            Id = Interlocked.Increment(ref _lastId);
-            Name = role + " " + Id;
-        }
-
-        public int Id { get; }
-        public string Name { get; }
-
-        /// <summary>Queues the message for this connection only; it is serialized now, sent by the writer thread.</summary>
-        public void PushMessage(TWrite message)
-        {
-            var frame = Frame(message, Failed);
-            if (frame != null) Enqueue(frame);
+            _role = role;
         }
 
         /// <summary>Sends what is queued (waiting up to a second), then closes the pipe.</summary>
@@ -57,9 +46,9 @@ namespace NamedPipeWrapper
 
         internal void Open()
         {
-            _writer = new Thread(WriteLoop) { IsBackground = true, Name = Name + " writer" };
+            _writer = new Thread(WriteLoop) { IsBackground = true, Name = _role + " writer" };
             _writer.Start();
-            new Thread(ReadLoop) { IsBackground = true, Name = Name + " reader" }.Start();
+            new Thread(ReadLoop) { IsBackground = true, Name = _role + " reader" }.Start();
         }
 
         internal void WaitUntilClosed() => _closed.Wait();
@@ -100,7 +89,7 @@ namespace NamedPipeWrapper
                 {
                     var length = header[0] | header[1] << 8 | header[2] << 16 | header[3] << 24;
                     if (length < 0 || length > MaxMessageLength)
-                        throw new InvalidDataException($"{Name}: bad message length {length}");
+                        throw new InvalidDataException($"{_role}: bad message length {length}");
                     var body = new byte[length];
                     if (!ReadExactly(body)) break;
                     TRead message;

@@ -13,9 +13,6 @@ namespace NamedPipeWrapper
         private readonly object _lock = new object();
         private readonly string _pipeName;
         private readonly List<NamedPipeConnection<T, T>> _connections = new List<NamedPipeConnection<T, T>>();
-        private bool _running;
-        private Thread _acceptThread;
-        private NamedPipeServerStream _waiting;
 
         public NamedPipeServer(string pipeName)
         {
@@ -30,31 +27,7 @@ namespace NamedPipeWrapper
 
         public void Start()
         {
-            lock (_lock)
-            {
-                if (_running) return;
-                _running = true;
-                _acceptThread = new Thread(AcceptLoop) { IsBackground = true, Name = "NamedPipeServer " + _pipeName };
-                _acceptThread.Start();
-            }
-        }
-
-        public void Stop()
-        {
-            NamedPipeServerStream waiting;
-            Thread acceptThread;
-            lock (_lock)
-            {
-                if (!_running) return;
-                _running = false;
-                waiting = _waiting;
-                acceptThread = _acceptThread;
-            }
-            // Under Mono all instances of a pipe name share one listening socket, which closes (ending
-            // WaitForConnection) only when the last instance is disposed: close the connections first.
-            foreach (var connection in Connections()) connection.Close();
-            try { waiting?.Dispose(); } catch (Exception) { }
-            acceptThread.Join(1000);
+            new Thread(AcceptLoop) { IsBackground = true, Name = "NamedPipeServer " + _pipeName }.Start();
         }
 
         /// <summary>Sends the message to every connected client.</summary>
@@ -62,12 +35,7 @@ namespace NamedPipeWrapper
         {
             var frame = NamedPipeConnection<T, T>.Frame(message, OnError);
             if (frame == null) return;
-            foreach (var connection in Connections()) connection.Enqueue(frame);
-        }
-
-        private List<NamedPipeConnection<T, T>> Connections()
-        {
-            lock (_lock) return new List<NamedPipeConnection<T, T>>(_connections);
+            lock (_lock) foreach (var connection in _connections) connection.Enqueue(frame);
         }
 
         private void AcceptLoop()
@@ -79,17 +47,11 @@ namespace NamedPipeWrapper
                 {
                     pipe = new NamedPipeServerStream(_pipeName, PipeDirection.InOut,
                         NamedPipeServerStream.MaxAllowedServerInstances, PipeTransmissionMode.Byte, PipeOptions.None);
-                    lock (_lock)
-                    {
-                        if (!_running) { pipe.Dispose(); return; }
-                        _waiting = pipe;
-                    }
                     pipe.WaitForConnection();
                 }
                 catch (Exception ex)
                 {
                     try { pipe?.Dispose(); } catch (Exception) { }
-                    lock (_lock) if (!_running) return;
                     OnError(ex);
                     Thread.Sleep(1000); // do not spin if the pipe cannot be created
                     continue;
@@ -104,12 +66,7 @@ namespace NamedPipeWrapper
                     lock (_lock) _connections.Remove(c);
                     ClientDisconnected?.Invoke(c);
                 };
-                lock (_lock)
-                {
-                    _waiting = null;
-                    if (!_running) { connection.Close(); return; }
-                    _connections.Add(connection);
-                }
+                lock (_lock) _connections.Add(connection);
                 connection.Open();
             }
         }

@@ -1,5 +1,5 @@
 // Stand-in for the SnmpSharpNet library: the value types an SNMPv1 GET hands back
-// (Oid, Integer32, TimeTicks, OctetString, Counter32, Gauge32), each printing its value.
+// (Oid, Integer32, UInteger32 for Counter32 and Gauge32, TimeTicks, OctetString), each printing its value.
 
 using System;
 using System.Collections.Generic;
@@ -86,10 +86,10 @@ namespace SnmpSharpNet
         public override string ToString() => Value.ToString(CultureInfo.InvariantCulture);
     }
 
-    /// <summary>An unsigned 32 bit value (base of Counter32, Gauge32 and TimeTicks).</summary>
-    public abstract class UInteger32 : AsnType
+    /// <summary>An unsigned 32 bit value (Counter32, Gauge32; base of TimeTicks).</summary>
+    public class UInteger32 : AsnType
     {
-        protected UInteger32(uint value)
+        public UInteger32(uint value)
         {
             Value = value;
         }
@@ -97,18 +97,6 @@ namespace SnmpSharpNet
         public uint Value { get; }
 
         public override string ToString() => Value.ToString(CultureInfo.InvariantCulture);
-    }
-
-    /// <summary>Counter32 (application tag 1).</summary>
-    public sealed class Counter32 : UInteger32
-    {
-        public Counter32(uint value) : base(value) { }
-    }
-
-    /// <summary>Gauge32 (application tag 2).</summary>
-    public sealed class Gauge32 : UInteger32
-    {
-        public Gauge32(uint value) : base(value) { }
     }
 
     /// <summary>TimeTicks (application tag 3): hundredths of a second.</summary>
@@ -128,10 +116,6 @@ namespace SnmpSharpNet
         {
             _bytes = bytes ?? new byte[0];
         }
-
-        public OctetString(string text) : this(Encoding.UTF8.GetBytes(text ?? string.Empty)) { }
-
-        public byte[] ToArray() => (byte[])_bytes.Clone();
 
         public override string ToString()
         {

@@ -12,28 +12,27 @@ namespace SnmpSharpNet
 {
     public class SimpleSnmp
     {
+        /// <summary>UDP port of the agent.</summary>
+        private const int PeerPort = 161;
+
+        /// <summary>Wait for a response per try, in milliseconds.</summary>
+        private const int Timeout = 2000;
+
+        /// <summary>Tries after the first one when no response came.</summary>
+        private const int Retry = 1;
+
         private static readonly Random RequestIds = new Random();
         private readonly IPAddress _address;
+        private readonly string _community;
 
         public SimpleSnmp(string peer, string community)
         {
-            Community = community;
+            _community = community;
             _address = Resolve(peer);
         }
 
-        public string Community { get; }
-
-        /// <summary>UDP port of the agent.</summary>
-        public int PeerPort { get; set; } = 161;
-
-        /// <summary>Wait for a response per try, in milliseconds.</summary>
-        public int Timeout { get; set; } = 2000;
-
-        /// <summary>Tries after the first one when no response came.</summary>
-        public int Retry { get; set; } = 1;
-
         /// <summary>True when the peer resolved to an address and a community is set.</summary>
-        public bool Valid => _address != null && !string.IsNullOrEmpty(Community);
+        public bool Valid => _address != null && !string.IsNullOrEmpty(_community);
 
         private static IPAddress Resolve(string peer)
         {
@@ -69,7 +68,7 @@ namespace SnmpSharpNet
             int requestId;
             lock (RequestIds)
                 requestId = RequestIds.Next(0x01000000, int.MaxValue);
-            byte[] request = Ber.EncodeGetRequest(Community, requestId, requested);
+            byte[] request = Ber.EncodeGetRequest(_community, requestId, requested);
 
             try
             {
@@ -77,7 +76,7 @@ namespace SnmpSharpNet
                 {
                     socket.Connect(new IPEndPoint(_address, PeerPort));
                     var buffer = new byte[65536];
-                    for (int attempt = 0; attempt <= Math.Max(0, Retry); attempt++)
+                    for (int attempt = 0; attempt <= Retry; attempt++)
                     {
                         socket.Send(request);
                         DateTime deadline = DateTime.UtcNow.AddMilliseconds(Timeout);

@@ -53,11 +53,11 @@ namespace EmergencyShutdown.Shared.vSphere {
                 }
             };
 
-            var properties = VimService.RetrieveProperties(ServiceContent.propertyCollector, new[] { filter })?.FirstOrDefault()?.propSet ?? new DynamicProperty[0];
+            var properties = VimService.RetrieveProperties(ServiceContent.propertyCollector, new[] { filter })?.FirstOrDefault()?.propSet;
             object Value(string name) => properties.FirstOrDefault(p => p.name == name)?.val;
 
             HostUuid = Value("hardware.systemInfo.uuid") as string;
-            CpuPkgs = (Value("hardware.cpuPkg") as ArrayOfHostCpuPackage)?.HostCpuPackage ?? new HostCpuPackage[0];
+            CpuPkgs = (Value("hardware.cpuPkg") as ArrayOfHostCpuPackage)?.HostCpuPackage;
             Host.IsMemberOfVsanCluster = (Value("config.vsanHostConfig") as VsanHostConfigInfo)?.enabled ?? false;
         }
     }

@@ -68,6 +68,7 @@ namespace EmergencyShutdown.Shared.vSphere {
         public static void UpdateShutdownTierForAllActiveSessions(VirtualMachine vm) {
             foreach (var heldVm in HeldVirtualMachines(vm)) {
                 heldVm.Attributes["ShutdownTier"] = vm.ShutdownTier;
+                heldVm.OnPropertyChanged(nameof(heldVm.Attributes));
             }
         }
     }
