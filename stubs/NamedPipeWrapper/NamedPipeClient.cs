@@ -22,7 +22,6 @@ namespace NamedPipeWrapper
         }
 
         public event ConnectionMessageEventHandler<T, T> ServerMessage;
-        public event ConnectionEventHandler<T, T> Disconnected;
         public event PipeExceptionEventHandler Error;
 
         public void Start()
@@ -84,7 +83,6 @@ namespace NamedPipeWrapper
                 {
                     lock (_lock) if (_connection == c) _connection = null;
                     _connected.Reset();
-                    Disconnected?.Invoke(c);
                 };
                 lock (_lock)
                 {
