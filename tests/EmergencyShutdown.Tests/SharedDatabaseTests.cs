@@ -1,8 +1,12 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using EmergencyShutdown.Shared.Database;
 using EmergencyShutdown.Shared.MVVM.Models;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
 using Xunit;
 
 namespace EmergencyShutdown.Tests
@@ -36,6 +40,24 @@ namespace EmergencyShutdown.Tests
                         Assert.Contains(property.GetColumnName(), columns);
                     }
                 }
+            }
+        }
+
+        [Fact]
+        public void PhysicalHostsAndTheirUpsAssignmentsSurviveTheMigrationOfAnOlderDatabase()
+        {
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "hypnOS.db"));
+            using (var db = new HypnOsContext())
+            {
+                db.GetService<IMigrator>().Migrate("20190712122227_EnableMaintenanceMode");
+                db.Database.ExecuteSqlInterpolated($"INSERT INTO Upses (Name) VALUES ({"UPS1"})");
+                db.Database.ExecuteSqlInterpolated($"INSERT INTO PhysicalHosts (IsExecutingScript, MinUpsOnline, Name, ScriptPath) VALUES ({false}, {1}, {"srv1"}, {"stop.ps1"})");
+                db.Database.ExecuteSqlInterpolated($"INSERT INTO PhysicalHostUpsAssignment (PhysicalHostId, UpsId) VALUES ({1}, {1})");
+                db.Database.Migrate();
+
+                var stored = db.PhysicalHosts.Include(ph => ph.UpsPhysicalHosts).AsNoTracking().Single();
+                Assert.Equal("srv1", stored.Name);
+                Assert.Equal(1, stored.UpsPhysicalHosts.Single().UpsId);
             }
         }
 

@@ -32,6 +32,12 @@ namespace EmergencyShutdown.Shared.Mailing
 
         private void InitializeSmtpClient()
         {
+            lock (_lock)
+            {
+                _smtpClient?.Dispose();
+                _smtpClient = null;
+            }
+
             if (_license is null || _settings is null || string.IsNullOrEmpty(_settings.SmtpServerAddress))
             {
                 return;
@@ -69,7 +75,7 @@ namespace EmergencyShutdown.Shared.Mailing
                 return false;
             }
 
-            MailMessage mailMessage = new MailMessage
+            using MailMessage mailMessage = new MailMessage
             {
                 From = new MailAddress(_settings.MailSourceAddress),
                 Subject = mailDefinition.GetSubject(),

@@ -11,34 +11,23 @@ namespace EmergencyShutdown.Shared.Migrations
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            migrationBuilder.Sql("DROP TABLE PhysicalHosts", suppressTransaction: true);
+            migrationBuilder.Sql("ALTER TABLE PhysicalHosts DROP COLUMN ScriptPath");
 
-            migrationBuilder.CreateTable(
-                name: "PhysicalHosts",
-                columns: table => new
-                {
-                    PhysicalHostId = table.Column<int>(nullable: false)
-                        .Annotation("Sqlite:Autoincrement", true),
-                    InternetProtocolAddress = table.Column<string>(nullable: true),
-                    IsShutdownCompleted = table.Column<bool>(nullable: false),
-                    IsShuttingDown = table.Column<bool>(nullable: false),
-                    MinUpsOnline = table.Column<int>(nullable: false),
-                    Name = table.Column<string>(nullable: true),
-                    Notes = table.Column<string>(nullable: true),
-                    Password = table.Column<string>(nullable: true),
-                    Username = table.Column<string>(nullable: true)
-                },
-                constraints: table =>
-                {
-                    table.PrimaryKey("PK_PhysicalHosts", x => x.PhysicalHostId);
-                });
+            migrationBuilder.RenameColumn(
+                name: "IsExecutingScript",
+                table: "PhysicalHosts",
+                newName: "IsShuttingDown");
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsShutdownCompleted",
+                table: "PhysicalHosts",
+                nullable: false,
+                defaultValue: false);
         }
 
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            migrationBuilder.DropColumn(
-                name: "IsShutdownCompleted",
-                table: "PhysicalHosts");
+            migrationBuilder.Sql("ALTER TABLE PhysicalHosts DROP COLUMN IsShutdownCompleted");
 
             migrationBuilder.RenameColumn(
                 name: "IsShuttingDown",

@@ -21,9 +21,7 @@ namespace EmergencyShutdown.Shared.Migrations
 
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            migrationBuilder.DropColumn(
-                name: "SuspendVmsAtShutdownEnd",
-                table: "Hosts");
+            migrationBuilder.Sql("ALTER TABLE Hosts DROP COLUMN SuspendVmsAtShutdownEnd");
         }
 
         protected override void BuildTargetModel(ModelBuilder modelBuilder)

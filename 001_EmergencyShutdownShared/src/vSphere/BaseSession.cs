@@ -368,7 +368,7 @@ namespace EmergencyShutdown.Shared.vSphere {
                                             break;
                                         }
                                         case ObjectUpdateKind.leave: {
-                                            var toBeRemoved = VirtualMachines.Single(i => i.MoRef.Value == objectSet.obj.Value);
+                                            var toBeRemoved = VirtualMachines.SingleOrDefault(i => i.MoRef.Value == objectSet.obj.Value);
 
                                             _virtualMachineRemovedEvent?.Invoke(this, new MoRefEventArgs(objectSet.obj));
                                             VirtualMachines.Remove(toBeRemoved);

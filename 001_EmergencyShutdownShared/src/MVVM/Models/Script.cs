@@ -143,20 +143,25 @@ namespace EmergencyShutdown.Shared.MVVM.Models {
                     }
                 }, endCancelTaskTokenSource.Token);
 
-                powerShell.AddScript (File.ReadAllText (fileInfo.FullName));
-
                 var output = new PSDataCollection<PSObject> ();
 
-                var powerShellTask = Task.Factory.FromAsync (powerShell.BeginInvoke<PSObject, PSObject> (null, output), (res) => { });
+                try {
+                    powerShell.AddScript (File.ReadAllText (fileInfo.FullName));
 
-                if (await Task.WhenAny (cancelTask, powerShellTask) == powerShellTask) {
+                    var powerShellTask = Task.Factory.FromAsync (powerShell.BeginInvoke<PSObject, PSObject> (null, output), (res) => { });
+
+                    if (await Task.WhenAny (cancelTask, powerShellTask) == powerShellTask) {
+                        endCancelTaskTokenSource.Cancel ();
+                    }
+                    else {
+                        //Uh-oh, we actually caught a timeout
+                        powerShell.Stop ();
+                    }
+                    await powerShellTask;
+                }
+                finally {
                     endCancelTaskTokenSource.Cancel ();
                 }
-                else {
-                    //Uh-oh, we actually caught a timeout
-                    powerShell.Stop ();
-                }
-                await powerShellTask;
 
                 var result = new ScriptResult ();
                 result.PsInvocationState = powerShell.InvocationStateInfo.State;

@@ -138,13 +138,15 @@ namespace EmergencyShutdown.Shared.MVVM.Models
                 }
 
                 // Thread safe access for previous and state value which both is require for the event callbacks
+                UpsStateChangedEventArgs eventArgs;
                 lock (_upsStateLock)
                 {
                     _previousState = _state;
                     _state = value;
+                    eventArgs = new UpsStateChangedEventArgs(_previousState, _state);
                 }
 
-                _upsStateChangedEvent?.Invoke(this, new UpsStateChangedEventArgs(_previousState, _state));
+                _upsStateChangedEvent?.Invoke(this, eventArgs);
                 OnPropertyChanged(nameof(State));
             }
         }
