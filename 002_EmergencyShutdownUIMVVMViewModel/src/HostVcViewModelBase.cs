@@ -193,7 +193,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                         {
                             // Opens the script file in PowerShell ISE. Any failure to start the
                             // process is shown as a message instead of being thrown.
-                            Process.Start("PowerShell_Ise.exe", _selectedVirtualMachine.Script.ScriptPath);
+                            Process.Start("PowerShell_Ise.exe", $"\"{_selectedVirtualMachine.Script.ScriptPath}\"");
                         }
                         catch (Exception)
                         {

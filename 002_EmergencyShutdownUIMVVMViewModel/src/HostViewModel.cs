@@ -4,6 +4,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
     using System.ComponentModel;
     using System.Windows;
     using System.Windows.Data;
+    using EmergencyShutdown.Shared;
     using EmergencyShutdown.Shared.MVVM.Models;
     using EmergencyShutdown.Shared.vSphere;
     using Vim25Api;
@@ -36,7 +37,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                     return;
                 }
 
-                // IsBusy is cleared only after a successful login.
+                // IsBusy is cleared once the login work on the worker thread has ended.
                 this.IsBusy = true;
 
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
@@ -63,8 +64,14 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                             this.VirtualMachinesViewSource.SortDescriptions.Add(new SortDescription("Attributes[name]", ListSortDirection.Ascending));
                             this.VirtualMachinesViewSource.View.Refresh();
                         });
-
-                        this.IsBusy = false;
+                    }
+                }).ContinueWith(t =>
+                {
+                    // Cleared whether the login succeeded, failed or threw.
+                    this.IsBusy = false;
+                    if (t.Exception != null)
+                    {
+                        LogHandler.Log.Error(string.Empty, t.Exception);
                     }
                 });
             }

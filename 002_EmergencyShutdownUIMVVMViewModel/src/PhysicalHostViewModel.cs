@@ -162,7 +162,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                         {
                             // If PowerShell ISE cannot be started, the user gets a message instead
                             // of an exception.
-                            Process.Start("PowerShell_Ise.exe", this._selectedScript.ScriptPath);
+                            Process.Start("PowerShell_Ise.exe", $"\"{this._selectedScript.ScriptPath}\"");
                         }
                         catch(Exception)
                         {
@@ -200,6 +200,10 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                         // update or IPC message is sent here.
                         this.SelectedScript.Remove();
                         this.SelectedPhysicalHost.Scripts.Remove(this.SelectedScript);
+                    },
+                    p =>
+                    {
+                        return this._selectedScript != null && this._selectedPhysicalHost != null;
                     }
                     ));
             }

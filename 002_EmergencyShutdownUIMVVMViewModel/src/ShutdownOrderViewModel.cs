@@ -96,7 +96,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
 
                     // Reload so the deleted rows drop out of the list.
                     UpdateFromDatabase();
-                });
+                }, o => SelectedShutdownObjects != null && SelectedShutdownObjects.Count > 0);
             }
         }
 
@@ -158,8 +158,8 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
                                     TierSectionState = shutdownObject.ShutdownPosition.TierSectionState
                                 };
 
-                                // The tier is also set on the entity itself, so the Update below
-                                // persists it.
+                                // The tier is also set on the entity itself, so marking it modified
+                                // below persists it; only this entity is attached, not its graph.
                                 shutdownObject.Reference.ShutdownTier = newShutdownTier;
                                 // Looks up by exact runtime type. A type with no entry throws
                                 // KeyNotFoundException, which is logged below, and nothing is
@@ -270,8 +270,8 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
         /// </summary>
         private readonly Dictionary<Type, Action<HypnOsContext, IShutdownObject>> _shutdownTierUpdateActions = new Dictionary<Type, Action<HypnOsContext, IShutdownObject>>
         {
-            {typeof(Script), (ctx, script) => ctx.Scripts.Update((Script)script)},
-            {typeof(VirtualMachine), (ctx, vm) => ctx.VirtualMachines.Update((VirtualMachine)vm)},
+            {typeof(Script), (ctx, script) => ctx.Entry((Script)script).State = EntityState.Modified},
+            {typeof(VirtualMachine), (ctx, vm) => ctx.Entry((VirtualMachine)vm).State = EntityState.Modified},
         };
     }
 }

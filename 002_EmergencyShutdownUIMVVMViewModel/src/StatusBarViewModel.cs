@@ -103,21 +103,28 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
 
             while (true)
             {
-                if (HypnOsServiceController != null)
+                try
                 {
-                    // Refresh re-reads the status into the same instance. The notification makes
-                    // bindings read Status again, and it is raised from this background thread.
-                    HypnOsServiceController.Refresh();
-                    OnPropertyChanged(nameof(HypnOsServiceController));
+                    if (HypnOsServiceController != null)
+                    {
+                        // Refresh re-reads the status into the same instance. The notification makes
+                        // bindings read Status again, and it is raised from this background thread.
+                        HypnOsServiceController.Refresh();
+                        OnPropertyChanged(nameof(HypnOsServiceController));
+                    }
+                    if (tickHostValues >= issueCheckTick)
+                    {
+                        UpdateHostCpuSocketCount();
+
+                        //just to debug and see if there could be some hints in the ui, if the license got invalid during a running shutdown.
+                        ViewModelLocator.ViewModelLocatorResource.WindowLicenseViewModel.OnPropertyChanged(nameof(ViewModelLocator.ViewModelLocatorResource.WindowLicenseViewModel.CurrentLicense));
+
+                        tickHostValues = 0;
+                    }
                 }
-                if (tickHostValues >= issueCheckTick)
+                catch (Exception e)
                 {
-                    UpdateHostCpuSocketCount();
-
-                    //just to debug and see if there could be some hints in the ui, if the license got invalid during a running shutdown.
-                    ViewModelLocator.ViewModelLocatorResource.WindowLicenseViewModel.OnPropertyChanged(nameof(ViewModelLocator.ViewModelLocatorResource.WindowLicenseViewModel.CurrentLicense));
-
-                    tickHostValues = 0;
+                    LogHandler.Log.Error(string.Empty, e);
                 }
                 tickHostValues++;
                 Thread.Sleep(sleepingTimeInMilliseconds);

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Data;
+using EmergencyShutdown.Shared;
 using EmergencyShutdown.Shared.MVVM.Models;
 using EmergencyShutdown.Shared.vSphere;
 
@@ -55,8 +56,13 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels
 
                             VirtualMachinesViewSource.View.Refresh();
                         });
-                        IsBusy = false;
                     }
+                }).ContinueWith(t =>
+                {
+                    // Cleared whether the login succeeded, failed or threw.
+                    IsBusy = false;
+                    if (t.Exception != null)
+                        LogHandler.Log.Error(string.Empty, t.Exception);
                 });
             }
         }

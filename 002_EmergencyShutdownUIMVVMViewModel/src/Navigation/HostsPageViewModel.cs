@@ -164,7 +164,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels.Navigation
                                                                                         SessionStore.RemoveSession(SelectedHostModel);
                                                                                         MainWindow.IpcClient.PushMessage(CommandType.Remove, SelectedHostModel);
                                                                                         UpdateFromDatabase();
-                                                                                    }));
+                                                                                    }, o => _selectedHostModel != null));
             }
         }
 

@@ -152,7 +152,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels.Navigation
                                                                                                         SelectedPhysicalHost.Remove();
                                                                                                         MainWindow.IpcClient.PushMessage(CommandType.Remove, SelectedPhysicalHost);
                                                                                                         UpdateFromDatabase();
-                                                                                                    }));
+                                                                                                    }, o => _selectedPhysicalHost != null));
             }
         }
 

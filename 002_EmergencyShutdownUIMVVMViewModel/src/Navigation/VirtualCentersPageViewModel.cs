@@ -107,7 +107,7 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels.Navigation
                                                                                                           SessionStore.RemoveSession(SelectedVirtualCenter);
                                                                                                           MainWindow.IpcClient.PushMessage(CommandType.Remove, SelectedVirtualCenter);
                                                                                                           UpdateFromDatabase();
-                                                                                                      }));
+                                                                                                      }, o => _selectedVirtualCenter != null));
             }
         }
 

@@ -85,8 +85,8 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels.Windows
 
 
         /// <summary>
-        /// async void from a command. IsBusy is cleared in finally on every path, including the
-        /// early return after a failed query.
+        /// async void from a command. Exceptions end in a message box, and IsBusy is cleared in
+        /// finally on every path, including the early return after a failed query.
         /// </summary>
         private async void AddOrUpdateUpsModel(object p)
         {
@@ -117,6 +117,10 @@ namespace EmergencyShutdown.UI.MVVM.ViewModels.Windows
 
                 ViewModelLocatorResource.MainViewModel.UpsViewModel.UpdateFromDatabase();
                 (p as UpsView)?.Close();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Application.Current.TryFindResource("MessageBoxUpsSettingsCommunicationErrorMsg").ToString(), MessageBoxButton.OK);
             }
             finally
             {
