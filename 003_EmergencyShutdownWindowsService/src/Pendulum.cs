@@ -302,24 +302,31 @@ namespace EmergencyShutdown.WindowsService
                                 continue;
                             }
 
-                            VimApi.ManagedObjectReference hostMoRef = vCenterSession.VimService.FindByUuid(vCenterSession.ServiceContent.searchIndex, null, wrapper.HostSession.HostUuid, false, false, false);
-
-                            if (hostMoRef == null)
+                            try
                             {
-                                LogHandler.Log.Debug($"The current host '{host.Name}' is not listed under the virtual center '{vc.Name}' inventory");
-                                continue;
-                            }
+                                VimApi.ManagedObjectReference hostMoRef = vCenterSession.VimService.FindByUuid(vCenterSession.ServiceContent.searchIndex, null, wrapper.HostSession.HostUuid, false, false, false);
 
-                            VimApi.ObjectContent[] clusterComputeResource = RetrieveClusterForHost(hostMoRef, vCenterSession);
+                                if (hostMoRef == null)
+                                {
+                                    LogHandler.Log.Debug($"The current host '{host.Name}' is not listed under the virtual center '{vc.Name}' inventory");
+                                    continue;
+                                }
 
-                            if (clusterComputeResource == null || clusterComputeResource.Length == 0)
-                            {
-                                LogHandler.Log.Debug($"Failed to find cluster compute resource for host '{host.Name}' under the virtual center '{vc.Name}'");
+                                VimApi.ObjectContent[] clusterComputeResource = RetrieveClusterForHost(hostMoRef, vCenterSession);
+
+                                if (clusterComputeResource == null || clusterComputeResource.Length == 0)
+                                {
+                                    LogHandler.Log.Debug($"Failed to find cluster compute resource for host '{host.Name}' under the virtual center '{vc.Name}'");
+                                    break;
+                                }
+
+                                SetHaAndDrsForCluster(clusterComputeResource[0].obj, vCenterSession);
                                 break;
                             }
-
-                            SetHaAndDrsForCluster(clusterComputeResource[0].obj, vCenterSession);
-                            break;
+                            finally
+                            {
+                                vCenterSession.Logout();
+                            }
                         }
                     }
                     catch (Exception ex)
@@ -339,6 +346,7 @@ namespace EmergencyShutdown.WindowsService
                         if (response.RetryShutdownTier)
                         {
                             i--;
+                            Thread.Sleep(Settings.EsxHostTaskDelayInMilliseconds);
                         }
                     }
 
@@ -1434,6 +1442,7 @@ namespace EmergencyShutdown.WindowsService
             {
                 if (ShouldRecover(physicalHost, isForceShutdown))
                 {
+                    scriptTasks.AddRange(physicalHostTasks.Values);
                     return null;
                 }
 
