@@ -18,442 +18,442 @@ namespace Vim25Api {
         
         public event QueryVirtualDiskGeometryCompletedEventHandler QueryVirtualDiskGeometryCompleted {
             add {
-                QueryVirtualDiskGeometryCompletedEventHandler current = kt, previous;
+                QueryVirtualDiskGeometryCompletedEventHandler current = queryVirtualDiskGeometryCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref kt, (QueryVirtualDiskGeometryCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref queryVirtualDiskGeometryCompleted, (QueryVirtualDiskGeometryCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                QueryVirtualDiskGeometryCompletedEventHandler current = kt, previous;
+                QueryVirtualDiskGeometryCompletedEventHandler current = queryVirtualDiskGeometryCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref kt, (QueryVirtualDiskGeometryCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref queryVirtualDiskGeometryCompleted, (QueryVirtualDiskGeometryCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event ImportUnmanagedSnapshotCompletedEventHandler ImportUnmanagedSnapshotCompleted {
             add {
-                ImportUnmanagedSnapshotCompletedEventHandler current = ku, previous;
+                ImportUnmanagedSnapshotCompletedEventHandler current = importUnmanagedSnapshotCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref ku, (ImportUnmanagedSnapshotCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref importUnmanagedSnapshotCompleted, (ImportUnmanagedSnapshotCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                ImportUnmanagedSnapshotCompletedEventHandler current = ku, previous;
+                ImportUnmanagedSnapshotCompletedEventHandler current = importUnmanagedSnapshotCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref ku, (ImportUnmanagedSnapshotCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref importUnmanagedSnapshotCompleted, (ImportUnmanagedSnapshotCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event RefreshStorageInfoCompletedEventHandler RefreshStorageInfoCompleted {
             add {
-                RefreshStorageInfoCompletedEventHandler current = kv, previous;
+                RefreshStorageInfoCompletedEventHandler current = refreshStorageInfoCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref kv, (RefreshStorageInfoCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref refreshStorageInfoCompleted, (RefreshStorageInfoCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                RefreshStorageInfoCompletedEventHandler current = kv, previous;
+                RefreshStorageInfoCompletedEventHandler current = refreshStorageInfoCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref kv, (RefreshStorageInfoCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref refreshStorageInfoCompleted, (RefreshStorageInfoCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event CreateSnapshot_TaskCompletedEventHandler CreateSnapshot_TaskCompleted {
             add {
-                CreateSnapshot_TaskCompletedEventHandler current = kw, previous;
+                CreateSnapshot_TaskCompletedEventHandler current = createSnapshot_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref kw, (CreateSnapshot_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref createSnapshot_TaskCompleted, (CreateSnapshot_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                CreateSnapshot_TaskCompletedEventHandler current = kw, previous;
+                CreateSnapshot_TaskCompletedEventHandler current = createSnapshot_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref kw, (CreateSnapshot_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref createSnapshot_TaskCompleted, (CreateSnapshot_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event RevertToCurrentSnapshot_TaskCompletedEventHandler RevertToCurrentSnapshot_TaskCompleted {
             add {
-                RevertToCurrentSnapshot_TaskCompletedEventHandler current = kx, previous;
+                RevertToCurrentSnapshot_TaskCompletedEventHandler current = revertToCurrentSnapshot_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref kx, (RevertToCurrentSnapshot_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref revertToCurrentSnapshot_TaskCompleted, (RevertToCurrentSnapshot_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                RevertToCurrentSnapshot_TaskCompletedEventHandler current = kx, previous;
+                RevertToCurrentSnapshot_TaskCompletedEventHandler current = revertToCurrentSnapshot_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref kx, (RevertToCurrentSnapshot_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref revertToCurrentSnapshot_TaskCompleted, (RevertToCurrentSnapshot_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event RemoveAllSnapshots_TaskCompletedEventHandler RemoveAllSnapshots_TaskCompleted {
             add {
-                RemoveAllSnapshots_TaskCompletedEventHandler current = ky, previous;
+                RemoveAllSnapshots_TaskCompletedEventHandler current = removeAllSnapshots_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref ky, (RemoveAllSnapshots_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref removeAllSnapshots_TaskCompleted, (RemoveAllSnapshots_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                RemoveAllSnapshots_TaskCompletedEventHandler current = ky, previous;
+                RemoveAllSnapshots_TaskCompletedEventHandler current = removeAllSnapshots_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref ky, (RemoveAllSnapshots_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref removeAllSnapshots_TaskCompleted, (RemoveAllSnapshots_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event ConsolidateVMDisks_TaskCompletedEventHandler ConsolidateVMDisks_TaskCompleted {
             add {
-                ConsolidateVMDisks_TaskCompletedEventHandler current = kz, previous;
+                ConsolidateVMDisks_TaskCompletedEventHandler current = consolidateVMDisks_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref kz, (ConsolidateVMDisks_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref consolidateVMDisks_TaskCompleted, (ConsolidateVMDisks_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                ConsolidateVMDisks_TaskCompletedEventHandler current = kz, previous;
+                ConsolidateVMDisks_TaskCompletedEventHandler current = consolidateVMDisks_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref kz, (ConsolidateVMDisks_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref consolidateVMDisks_TaskCompleted, (ConsolidateVMDisks_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event EstimateStorageForConsolidateSnapshots_TaskCompletedEventHandler EstimateStorageForConsolidateSnapshots_TaskCompleted {
             add {
-                EstimateStorageForConsolidateSnapshots_TaskCompletedEventHandler current = la, previous;
+                EstimateStorageForConsolidateSnapshots_TaskCompletedEventHandler current = estimateStorageForConsolidateSnapshots_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref la, (EstimateStorageForConsolidateSnapshots_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref estimateStorageForConsolidateSnapshots_TaskCompleted, (EstimateStorageForConsolidateSnapshots_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                EstimateStorageForConsolidateSnapshots_TaskCompletedEventHandler current = la, previous;
+                EstimateStorageForConsolidateSnapshots_TaskCompletedEventHandler current = estimateStorageForConsolidateSnapshots_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref la, (EstimateStorageForConsolidateSnapshots_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref estimateStorageForConsolidateSnapshots_TaskCompleted, (EstimateStorageForConsolidateSnapshots_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event ReconfigVM_TaskCompletedEventHandler ReconfigVM_TaskCompleted {
             add {
-                ReconfigVM_TaskCompletedEventHandler current = lb, previous;
+                ReconfigVM_TaskCompletedEventHandler current = reconfigVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lb, (ReconfigVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref reconfigVM_TaskCompleted, (ReconfigVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                ReconfigVM_TaskCompletedEventHandler current = lb, previous;
+                ReconfigVM_TaskCompletedEventHandler current = reconfigVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lb, (ReconfigVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref reconfigVM_TaskCompleted, (ReconfigVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event UpgradeVM_TaskCompletedEventHandler UpgradeVM_TaskCompleted {
             add {
-                UpgradeVM_TaskCompletedEventHandler current = lc, previous;
+                UpgradeVM_TaskCompletedEventHandler current = upgradeVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lc, (UpgradeVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref upgradeVM_TaskCompleted, (UpgradeVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                UpgradeVM_TaskCompletedEventHandler current = lc, previous;
+                UpgradeVM_TaskCompletedEventHandler current = upgradeVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lc, (UpgradeVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref upgradeVM_TaskCompleted, (UpgradeVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event ExtractOvfEnvironmentCompletedEventHandler ExtractOvfEnvironmentCompleted {
             add {
-                ExtractOvfEnvironmentCompletedEventHandler current = ld, previous;
+                ExtractOvfEnvironmentCompletedEventHandler current = extractOvfEnvironmentCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref ld, (ExtractOvfEnvironmentCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref extractOvfEnvironmentCompleted, (ExtractOvfEnvironmentCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                ExtractOvfEnvironmentCompletedEventHandler current = ld, previous;
+                ExtractOvfEnvironmentCompletedEventHandler current = extractOvfEnvironmentCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref ld, (ExtractOvfEnvironmentCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref extractOvfEnvironmentCompleted, (ExtractOvfEnvironmentCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event PowerOnVM_TaskCompletedEventHandler PowerOnVM_TaskCompleted {
             add {
-                PowerOnVM_TaskCompletedEventHandler current = le, previous;
+                PowerOnVM_TaskCompletedEventHandler current = powerOnVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref le, (PowerOnVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref powerOnVM_TaskCompleted, (PowerOnVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                PowerOnVM_TaskCompletedEventHandler current = le, previous;
+                PowerOnVM_TaskCompletedEventHandler current = powerOnVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref le, (PowerOnVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref powerOnVM_TaskCompleted, (PowerOnVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event PowerOffVM_TaskCompletedEventHandler PowerOffVM_TaskCompleted {
             add {
-                PowerOffVM_TaskCompletedEventHandler current = lf, previous;
+                PowerOffVM_TaskCompletedEventHandler current = powerOffVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lf, (PowerOffVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref powerOffVM_TaskCompleted, (PowerOffVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                PowerOffVM_TaskCompletedEventHandler current = lf, previous;
+                PowerOffVM_TaskCompletedEventHandler current = powerOffVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lf, (PowerOffVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref powerOffVM_TaskCompleted, (PowerOffVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event SuspendVM_TaskCompletedEventHandler SuspendVM_TaskCompleted {
             add {
-                SuspendVM_TaskCompletedEventHandler current = lg, previous;
+                SuspendVM_TaskCompletedEventHandler current = suspendVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lg, (SuspendVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref suspendVM_TaskCompleted, (SuspendVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                SuspendVM_TaskCompletedEventHandler current = lg, previous;
+                SuspendVM_TaskCompletedEventHandler current = suspendVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lg, (SuspendVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref suspendVM_TaskCompleted, (SuspendVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event ResetVM_TaskCompletedEventHandler ResetVM_TaskCompleted {
             add {
-                ResetVM_TaskCompletedEventHandler current = lh, previous;
+                ResetVM_TaskCompletedEventHandler current = resetVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lh, (ResetVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref resetVM_TaskCompleted, (ResetVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                ResetVM_TaskCompletedEventHandler current = lh, previous;
+                ResetVM_TaskCompletedEventHandler current = resetVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lh, (ResetVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref resetVM_TaskCompleted, (ResetVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event ShutdownGuestCompletedEventHandler ShutdownGuestCompleted {
             add {
-                ShutdownGuestCompletedEventHandler current = li, previous;
+                ShutdownGuestCompletedEventHandler current = shutdownGuestCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref li, (ShutdownGuestCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref shutdownGuestCompleted, (ShutdownGuestCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                ShutdownGuestCompletedEventHandler current = li, previous;
+                ShutdownGuestCompletedEventHandler current = shutdownGuestCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref li, (ShutdownGuestCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref shutdownGuestCompleted, (ShutdownGuestCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event RebootGuestCompletedEventHandler RebootGuestCompleted {
             add {
-                RebootGuestCompletedEventHandler current = lj, previous;
+                RebootGuestCompletedEventHandler current = rebootGuestCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lj, (RebootGuestCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref rebootGuestCompleted, (RebootGuestCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                RebootGuestCompletedEventHandler current = lj, previous;
+                RebootGuestCompletedEventHandler current = rebootGuestCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lj, (RebootGuestCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref rebootGuestCompleted, (RebootGuestCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event StandbyGuestCompletedEventHandler StandbyGuestCompleted {
             add {
-                StandbyGuestCompletedEventHandler current = lk, previous;
+                StandbyGuestCompletedEventHandler current = standbyGuestCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lk, (StandbyGuestCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref standbyGuestCompleted, (StandbyGuestCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                StandbyGuestCompletedEventHandler current = lk, previous;
+                StandbyGuestCompletedEventHandler current = standbyGuestCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lk, (StandbyGuestCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref standbyGuestCompleted, (StandbyGuestCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event AnswerVMCompletedEventHandler AnswerVMCompleted {
             add {
-                AnswerVMCompletedEventHandler current = ll, previous;
+                AnswerVMCompletedEventHandler current = answerVMCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref ll, (AnswerVMCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref answerVMCompleted, (AnswerVMCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                AnswerVMCompletedEventHandler current = ll, previous;
+                AnswerVMCompletedEventHandler current = answerVMCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref ll, (AnswerVMCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref answerVMCompleted, (AnswerVMCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event CustomizeVM_TaskCompletedEventHandler CustomizeVM_TaskCompleted {
             add {
-                CustomizeVM_TaskCompletedEventHandler current = ln, previous;
+                CustomizeVM_TaskCompletedEventHandler current = customizeVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref ln, (CustomizeVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref customizeVM_TaskCompleted, (CustomizeVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                CustomizeVM_TaskCompletedEventHandler current = ln, previous;
+                CustomizeVM_TaskCompletedEventHandler current = customizeVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref ln, (CustomizeVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref customizeVM_TaskCompleted, (CustomizeVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event CheckCustomizationSpecCompletedEventHandler CheckCustomizationSpecCompleted {
             add {
-                CheckCustomizationSpecCompletedEventHandler current = lo, previous;
+                CheckCustomizationSpecCompletedEventHandler current = checkCustomizationSpecCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lo, (CheckCustomizationSpecCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref checkCustomizationSpecCompleted, (CheckCustomizationSpecCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                CheckCustomizationSpecCompletedEventHandler current = lo, previous;
+                CheckCustomizationSpecCompletedEventHandler current = checkCustomizationSpecCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lo, (CheckCustomizationSpecCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref checkCustomizationSpecCompleted, (CheckCustomizationSpecCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event MigrateVM_TaskCompletedEventHandler MigrateVM_TaskCompleted {
             add {
-                MigrateVM_TaskCompletedEventHandler current = lp, previous;
+                MigrateVM_TaskCompletedEventHandler current = migrateVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lp, (MigrateVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref migrateVM_TaskCompleted, (MigrateVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                MigrateVM_TaskCompletedEventHandler current = lp, previous;
+                MigrateVM_TaskCompletedEventHandler current = migrateVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lp, (MigrateVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref migrateVM_TaskCompleted, (MigrateVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event RelocateVM_TaskCompletedEventHandler RelocateVM_TaskCompleted {
             add {
-                RelocateVM_TaskCompletedEventHandler current = lq, previous;
+                RelocateVM_TaskCompletedEventHandler current = relocateVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lq, (RelocateVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref relocateVM_TaskCompleted, (RelocateVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                RelocateVM_TaskCompletedEventHandler current = lq, previous;
+                RelocateVM_TaskCompletedEventHandler current = relocateVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lq, (RelocateVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref relocateVM_TaskCompleted, (RelocateVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event CloneVM_TaskCompletedEventHandler CloneVM_TaskCompleted {
             add {
-                CloneVM_TaskCompletedEventHandler current = lr, previous;
+                CloneVM_TaskCompletedEventHandler current = cloneVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lr, (CloneVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref cloneVM_TaskCompleted, (CloneVM_TaskCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                CloneVM_TaskCompletedEventHandler current = lr, previous;
+                CloneVM_TaskCompletedEventHandler current = cloneVM_TaskCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lr, (CloneVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref cloneVM_TaskCompleted, (CloneVM_TaskCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event ExportVmCompletedEventHandler ExportVmCompleted {
             add {
-                ExportVmCompletedEventHandler current = ls, previous;
+                ExportVmCompletedEventHandler current = exportVmCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref ls, (ExportVmCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref exportVmCompleted, (ExportVmCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                ExportVmCompletedEventHandler current = ls, previous;
+                ExportVmCompletedEventHandler current = exportVmCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref ls, (ExportVmCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref exportVmCompleted, (ExportVmCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }
         
         public event MarkAsTemplateCompletedEventHandler MarkAsTemplateCompleted {
             add {
-                MarkAsTemplateCompletedEventHandler current = lt, previous;
+                MarkAsTemplateCompletedEventHandler current = markAsTemplateCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lt, (MarkAsTemplateCompletedEventHandler)Delegate.Combine(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref markAsTemplateCompleted, (MarkAsTemplateCompletedEventHandler)Delegate.Combine(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
             remove {
-                MarkAsTemplateCompletedEventHandler current = lt, previous;
+                MarkAsTemplateCompletedEventHandler current = markAsTemplateCompleted, previous;
                 do {
                     previous = current;
-                    current = Interlocked.CompareExchange(ref lt, (MarkAsTemplateCompletedEventHandler)Delegate.Remove(previous, value), previous);
+                    current = Interlocked.CompareExchange(ref markAsTemplateCompleted, (MarkAsTemplateCompletedEventHandler)Delegate.Remove(previous, value), previous);
                 } while (!ReferenceEquals(current, previous));
             }
         }

@@ -16,22 +16,22 @@ namespace Vim25Api {
 
         public event UpdateInternetScsiDigestPropertiesCompletedEventHandler UpdateInternetScsiDigestPropertiesCompleted {
             add {
-                UpdateInternetScsiDigestPropertiesCompletedEventHandler handler = this.uw;
+                UpdateInternetScsiDigestPropertiesCompletedEventHandler handler = this.updateInternetScsiDigestPropertiesCompleted;
                 UpdateInternetScsiDigestPropertiesCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     UpdateInternetScsiDigestPropertiesCompletedEventHandler handler3 = (UpdateInternetScsiDigestPropertiesCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.uw, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.updateInternetScsiDigestPropertiesCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                UpdateInternetScsiDigestPropertiesCompletedEventHandler handler = this.uw;
+                UpdateInternetScsiDigestPropertiesCompletedEventHandler handler = this.updateInternetScsiDigestPropertiesCompleted;
                 UpdateInternetScsiDigestPropertiesCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     UpdateInternetScsiDigestPropertiesCompletedEventHandler handler3 = (UpdateInternetScsiDigestPropertiesCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.uw, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.updateInternetScsiDigestPropertiesCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -39,22 +39,22 @@ namespace Vim25Api {
         
         public event UpdateInternetScsiAdvancedOptionsCompletedEventHandler UpdateInternetScsiAdvancedOptionsCompleted {
             add {
-                UpdateInternetScsiAdvancedOptionsCompletedEventHandler handler = this.ux;
+                UpdateInternetScsiAdvancedOptionsCompletedEventHandler handler = this.updateInternetScsiAdvancedOptionsCompleted;
                 UpdateInternetScsiAdvancedOptionsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     UpdateInternetScsiAdvancedOptionsCompletedEventHandler handler3 = (UpdateInternetScsiAdvancedOptionsCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.ux, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.updateInternetScsiAdvancedOptionsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                UpdateInternetScsiAdvancedOptionsCompletedEventHandler handler = this.ux;
+                UpdateInternetScsiAdvancedOptionsCompletedEventHandler handler = this.updateInternetScsiAdvancedOptionsCompleted;
                 UpdateInternetScsiAdvancedOptionsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     UpdateInternetScsiAdvancedOptionsCompletedEventHandler handler3 = (UpdateInternetScsiAdvancedOptionsCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.ux, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.updateInternetScsiAdvancedOptionsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -62,22 +62,22 @@ namespace Vim25Api {
         
         public event UpdateInternetScsiIPPropertiesCompletedEventHandler UpdateInternetScsiIPPropertiesCompleted {
             add {
-                UpdateInternetScsiIPPropertiesCompletedEventHandler handler = this.uy;
+                UpdateInternetScsiIPPropertiesCompletedEventHandler handler = this.updateInternetScsiIPPropertiesCompleted;
                 UpdateInternetScsiIPPropertiesCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     UpdateInternetScsiIPPropertiesCompletedEventHandler handler3 = (UpdateInternetScsiIPPropertiesCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.uy, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.updateInternetScsiIPPropertiesCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                UpdateInternetScsiIPPropertiesCompletedEventHandler handler = this.uy;
+                UpdateInternetScsiIPPropertiesCompletedEventHandler handler = this.updateInternetScsiIPPropertiesCompleted;
                 UpdateInternetScsiIPPropertiesCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     UpdateInternetScsiIPPropertiesCompletedEventHandler handler3 = (UpdateInternetScsiIPPropertiesCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.uy, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.updateInternetScsiIPPropertiesCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -85,22 +85,22 @@ namespace Vim25Api {
         
         public event UpdateInternetScsiNameCompletedEventHandler UpdateInternetScsiNameCompleted {
             add {
-                UpdateInternetScsiNameCompletedEventHandler handler = this.uz;
+                UpdateInternetScsiNameCompletedEventHandler handler = this.updateInternetScsiNameCompleted;
                 UpdateInternetScsiNameCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     UpdateInternetScsiNameCompletedEventHandler handler3 = (UpdateInternetScsiNameCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.uz, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.updateInternetScsiNameCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                UpdateInternetScsiNameCompletedEventHandler handler = this.uz;
+                UpdateInternetScsiNameCompletedEventHandler handler = this.updateInternetScsiNameCompleted;
                 UpdateInternetScsiNameCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     UpdateInternetScsiNameCompletedEventHandler handler3 = (UpdateInternetScsiNameCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.uz, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.updateInternetScsiNameCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -108,22 +108,22 @@ namespace Vim25Api {
         
         public event UpdateInternetScsiAliasCompletedEventHandler UpdateInternetScsiAliasCompleted {
             add {
-                UpdateInternetScsiAliasCompletedEventHandler handler = this.va;
+                UpdateInternetScsiAliasCompletedEventHandler handler = this.updateInternetScsiAliasCompleted;
                 UpdateInternetScsiAliasCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     UpdateInternetScsiAliasCompletedEventHandler handler3 = (UpdateInternetScsiAliasCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.va, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.updateInternetScsiAliasCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                UpdateInternetScsiAliasCompletedEventHandler handler = this.va;
+                UpdateInternetScsiAliasCompletedEventHandler handler = this.updateInternetScsiAliasCompleted;
                 UpdateInternetScsiAliasCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     UpdateInternetScsiAliasCompletedEventHandler handler3 = (UpdateInternetScsiAliasCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.va, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.updateInternetScsiAliasCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -131,22 +131,22 @@ namespace Vim25Api {
         
         public event AddInternetScsiSendTargetsCompletedEventHandler AddInternetScsiSendTargetsCompleted {
             add {
-                AddInternetScsiSendTargetsCompletedEventHandler handler = this.vb;
+                AddInternetScsiSendTargetsCompletedEventHandler handler = this.addInternetScsiSendTargetsCompleted;
                 AddInternetScsiSendTargetsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     AddInternetScsiSendTargetsCompletedEventHandler handler3 = (AddInternetScsiSendTargetsCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vb, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.addInternetScsiSendTargetsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                AddInternetScsiSendTargetsCompletedEventHandler handler = this.vb;
+                AddInternetScsiSendTargetsCompletedEventHandler handler = this.addInternetScsiSendTargetsCompleted;
                 AddInternetScsiSendTargetsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     AddInternetScsiSendTargetsCompletedEventHandler handler3 = (AddInternetScsiSendTargetsCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vb, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.addInternetScsiSendTargetsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -154,22 +154,22 @@ namespace Vim25Api {
         
         public event RemoveInternetScsiSendTargetsCompletedEventHandler RemoveInternetScsiSendTargetsCompleted {
             add {
-                RemoveInternetScsiSendTargetsCompletedEventHandler handler = this.vd;
+                RemoveInternetScsiSendTargetsCompletedEventHandler handler = this.removeInternetScsiSendTargetsCompleted;
                 RemoveInternetScsiSendTargetsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     RemoveInternetScsiSendTargetsCompletedEventHandler handler3 = (RemoveInternetScsiSendTargetsCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vd, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.removeInternetScsiSendTargetsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                RemoveInternetScsiSendTargetsCompletedEventHandler handler = this.vd;
+                RemoveInternetScsiSendTargetsCompletedEventHandler handler = this.removeInternetScsiSendTargetsCompleted;
                 RemoveInternetScsiSendTargetsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     RemoveInternetScsiSendTargetsCompletedEventHandler handler3 = (RemoveInternetScsiSendTargetsCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vd, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.removeInternetScsiSendTargetsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -177,22 +177,22 @@ namespace Vim25Api {
         
         public event AddInternetScsiStaticTargetsCompletedEventHandler AddInternetScsiStaticTargetsCompleted {
             add {
-                AddInternetScsiStaticTargetsCompletedEventHandler handler = this.ve;
+                AddInternetScsiStaticTargetsCompletedEventHandler handler = this.addInternetScsiStaticTargetsCompleted;
                 AddInternetScsiStaticTargetsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     AddInternetScsiStaticTargetsCompletedEventHandler handler3 = (AddInternetScsiStaticTargetsCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.ve, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.addInternetScsiStaticTargetsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                AddInternetScsiStaticTargetsCompletedEventHandler handler = this.ve;
+                AddInternetScsiStaticTargetsCompletedEventHandler handler = this.addInternetScsiStaticTargetsCompleted;
                 AddInternetScsiStaticTargetsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     AddInternetScsiStaticTargetsCompletedEventHandler handler3 = (AddInternetScsiStaticTargetsCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.ve, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.addInternetScsiStaticTargetsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -200,22 +200,22 @@ namespace Vim25Api {
         
         public event RemoveInternetScsiStaticTargetsCompletedEventHandler RemoveInternetScsiStaticTargetsCompleted {
             add {
-                RemoveInternetScsiStaticTargetsCompletedEventHandler handler = this.vf;
+                RemoveInternetScsiStaticTargetsCompletedEventHandler handler = this.removeInternetScsiStaticTargetsCompleted;
                 RemoveInternetScsiStaticTargetsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     RemoveInternetScsiStaticTargetsCompletedEventHandler handler3 = (RemoveInternetScsiStaticTargetsCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vf, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.removeInternetScsiStaticTargetsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                RemoveInternetScsiStaticTargetsCompletedEventHandler handler = this.vf;
+                RemoveInternetScsiStaticTargetsCompletedEventHandler handler = this.removeInternetScsiStaticTargetsCompleted;
                 RemoveInternetScsiStaticTargetsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     RemoveInternetScsiStaticTargetsCompletedEventHandler handler3 = (RemoveInternetScsiStaticTargetsCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vf, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.removeInternetScsiStaticTargetsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -223,22 +223,22 @@ namespace Vim25Api {
         
         public event EnableMultipathPathCompletedEventHandler EnableMultipathPathCompleted {
             add {
-                EnableMultipathPathCompletedEventHandler handler = this.vg;
+                EnableMultipathPathCompletedEventHandler handler = this.enableMultipathPathCompleted;
                 EnableMultipathPathCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     EnableMultipathPathCompletedEventHandler handler3 = (EnableMultipathPathCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vg, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.enableMultipathPathCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                EnableMultipathPathCompletedEventHandler handler = this.vg;
+                EnableMultipathPathCompletedEventHandler handler = this.enableMultipathPathCompleted;
                 EnableMultipathPathCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     EnableMultipathPathCompletedEventHandler handler3 = (EnableMultipathPathCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vg, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.enableMultipathPathCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -246,22 +246,22 @@ namespace Vim25Api {
         
         public event DisableMultipathPathCompletedEventHandler DisableMultipathPathCompleted {
             add {
-                DisableMultipathPathCompletedEventHandler handler = this.vh;
+                DisableMultipathPathCompletedEventHandler handler = this.disableMultipathPathCompleted;
                 DisableMultipathPathCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     DisableMultipathPathCompletedEventHandler handler3 = (DisableMultipathPathCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vh, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.disableMultipathPathCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                DisableMultipathPathCompletedEventHandler handler = this.vh;
+                DisableMultipathPathCompletedEventHandler handler = this.disableMultipathPathCompleted;
                 DisableMultipathPathCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     DisableMultipathPathCompletedEventHandler handler3 = (DisableMultipathPathCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vh, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.disableMultipathPathCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -269,22 +269,22 @@ namespace Vim25Api {
         
         public event SetMultipathLunPolicyCompletedEventHandler SetMultipathLunPolicyCompleted {
             add {
-                SetMultipathLunPolicyCompletedEventHandler handler = this.vi;
+                SetMultipathLunPolicyCompletedEventHandler handler = this.setMultipathLunPolicyCompleted;
                 SetMultipathLunPolicyCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     SetMultipathLunPolicyCompletedEventHandler handler3 = (SetMultipathLunPolicyCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vi, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.setMultipathLunPolicyCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                SetMultipathLunPolicyCompletedEventHandler handler = this.vi;
+                SetMultipathLunPolicyCompletedEventHandler handler = this.setMultipathLunPolicyCompleted;
                 SetMultipathLunPolicyCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     SetMultipathLunPolicyCompletedEventHandler handler3 = (SetMultipathLunPolicyCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vi, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.setMultipathLunPolicyCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -292,22 +292,22 @@ namespace Vim25Api {
         
         public event QueryPathSelectionPolicyOptionsCompletedEventHandler QueryPathSelectionPolicyOptionsCompleted {
             add {
-                QueryPathSelectionPolicyOptionsCompletedEventHandler handler = this.vj;
+                QueryPathSelectionPolicyOptionsCompletedEventHandler handler = this.queryPathSelectionPolicyOptionsCompleted;
                 QueryPathSelectionPolicyOptionsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     QueryPathSelectionPolicyOptionsCompletedEventHandler handler3 = (QueryPathSelectionPolicyOptionsCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vj, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.queryPathSelectionPolicyOptionsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                QueryPathSelectionPolicyOptionsCompletedEventHandler handler = this.vj;
+                QueryPathSelectionPolicyOptionsCompletedEventHandler handler = this.queryPathSelectionPolicyOptionsCompleted;
                 QueryPathSelectionPolicyOptionsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     QueryPathSelectionPolicyOptionsCompletedEventHandler handler3 = (QueryPathSelectionPolicyOptionsCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vj, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.queryPathSelectionPolicyOptionsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -315,22 +315,22 @@ namespace Vim25Api {
         
         public event QueryStorageArrayTypePolicyOptionsCompletedEventHandler QueryStorageArrayTypePolicyOptionsCompleted {
             add {
-                QueryStorageArrayTypePolicyOptionsCompletedEventHandler handler = this.vk;
+                QueryStorageArrayTypePolicyOptionsCompletedEventHandler handler = this.queryStorageArrayTypePolicyOptionsCompleted;
                 QueryStorageArrayTypePolicyOptionsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     QueryStorageArrayTypePolicyOptionsCompletedEventHandler handler3 = (QueryStorageArrayTypePolicyOptionsCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vk, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.queryStorageArrayTypePolicyOptionsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                QueryStorageArrayTypePolicyOptionsCompletedEventHandler handler = this.vk;
+                QueryStorageArrayTypePolicyOptionsCompletedEventHandler handler = this.queryStorageArrayTypePolicyOptionsCompleted;
                 QueryStorageArrayTypePolicyOptionsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     QueryStorageArrayTypePolicyOptionsCompletedEventHandler handler3 = (QueryStorageArrayTypePolicyOptionsCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vk, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.queryStorageArrayTypePolicyOptionsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -338,22 +338,22 @@ namespace Vim25Api {
         
         public event UpdateScsiLunDisplayNameCompletedEventHandler UpdateScsiLunDisplayNameCompleted {
             add {
-                UpdateScsiLunDisplayNameCompletedEventHandler handler = this.vl;
+                UpdateScsiLunDisplayNameCompletedEventHandler handler = this.updateScsiLunDisplayNameCompleted;
                 UpdateScsiLunDisplayNameCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     UpdateScsiLunDisplayNameCompletedEventHandler handler3 = (UpdateScsiLunDisplayNameCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vl, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.updateScsiLunDisplayNameCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                UpdateScsiLunDisplayNameCompletedEventHandler handler = this.vl;
+                UpdateScsiLunDisplayNameCompletedEventHandler handler = this.updateScsiLunDisplayNameCompleted;
                 UpdateScsiLunDisplayNameCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     UpdateScsiLunDisplayNameCompletedEventHandler handler3 = (UpdateScsiLunDisplayNameCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vl, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.updateScsiLunDisplayNameCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -361,22 +361,22 @@ namespace Vim25Api {
         
         public event DetachScsiLunCompletedEventHandler DetachScsiLunCompleted {
             add {
-                DetachScsiLunCompletedEventHandler handler = this.vn;
+                DetachScsiLunCompletedEventHandler handler = this.detachScsiLunCompleted;
                 DetachScsiLunCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     DetachScsiLunCompletedEventHandler handler3 = (DetachScsiLunCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vn, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.detachScsiLunCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                DetachScsiLunCompletedEventHandler handler = this.vn;
+                DetachScsiLunCompletedEventHandler handler = this.detachScsiLunCompleted;
                 DetachScsiLunCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     DetachScsiLunCompletedEventHandler handler3 = (DetachScsiLunCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vn, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.detachScsiLunCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -384,22 +384,22 @@ namespace Vim25Api {
         
         public event DetachScsiLunEx_TaskCompletedEventHandler DetachScsiLunEx_TaskCompleted {
             add {
-                DetachScsiLunEx_TaskCompletedEventHandler handler = this.vo;
+                DetachScsiLunEx_TaskCompletedEventHandler handler = this.detachScsiLunEx_TaskCompleted;
                 DetachScsiLunEx_TaskCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     DetachScsiLunEx_TaskCompletedEventHandler handler3 = (DetachScsiLunEx_TaskCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vo, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.detachScsiLunEx_TaskCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                DetachScsiLunEx_TaskCompletedEventHandler handler = this.vo;
+                DetachScsiLunEx_TaskCompletedEventHandler handler = this.detachScsiLunEx_TaskCompleted;
                 DetachScsiLunEx_TaskCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     DetachScsiLunEx_TaskCompletedEventHandler handler3 = (DetachScsiLunEx_TaskCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vo, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.detachScsiLunEx_TaskCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -407,22 +407,22 @@ namespace Vim25Api {
         
         public event DeleteScsiLunStateCompletedEventHandler DeleteScsiLunStateCompleted {
             add {
-                DeleteScsiLunStateCompletedEventHandler handler = this.vp;
+                DeleteScsiLunStateCompletedEventHandler handler = this.deleteScsiLunStateCompleted;
                 DeleteScsiLunStateCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     DeleteScsiLunStateCompletedEventHandler handler3 = (DeleteScsiLunStateCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vp, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.deleteScsiLunStateCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                DeleteScsiLunStateCompletedEventHandler handler = this.vp;
+                DeleteScsiLunStateCompletedEventHandler handler = this.deleteScsiLunStateCompleted;
                 DeleteScsiLunStateCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     DeleteScsiLunStateCompletedEventHandler handler3 = (DeleteScsiLunStateCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vp, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.deleteScsiLunStateCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -430,22 +430,22 @@ namespace Vim25Api {
         
         public event AttachScsiLunCompletedEventHandler AttachScsiLunCompleted {
             add {
-                AttachScsiLunCompletedEventHandler handler = this.vq;
+                AttachScsiLunCompletedEventHandler handler = this.attachScsiLunCompleted;
                 AttachScsiLunCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     AttachScsiLunCompletedEventHandler handler3 = (AttachScsiLunCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vq, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.attachScsiLunCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                AttachScsiLunCompletedEventHandler handler = this.vq;
+                AttachScsiLunCompletedEventHandler handler = this.attachScsiLunCompleted;
                 AttachScsiLunCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     AttachScsiLunCompletedEventHandler handler3 = (AttachScsiLunCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vq, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.attachScsiLunCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -453,22 +453,22 @@ namespace Vim25Api {
         
         public event AttachScsiLunEx_TaskCompletedEventHandler AttachScsiLunEx_TaskCompleted {
             add {
-                AttachScsiLunEx_TaskCompletedEventHandler handler = this.vr;
+                AttachScsiLunEx_TaskCompletedEventHandler handler = this.attachScsiLunEx_TaskCompleted;
                 AttachScsiLunEx_TaskCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     AttachScsiLunEx_TaskCompletedEventHandler handler3 = (AttachScsiLunEx_TaskCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vr, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.attachScsiLunEx_TaskCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                AttachScsiLunEx_TaskCompletedEventHandler handler = this.vr;
+                AttachScsiLunEx_TaskCompletedEventHandler handler = this.attachScsiLunEx_TaskCompleted;
                 AttachScsiLunEx_TaskCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     AttachScsiLunEx_TaskCompletedEventHandler handler3 = (AttachScsiLunEx_TaskCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vr, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.attachScsiLunEx_TaskCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -476,22 +476,22 @@ namespace Vim25Api {
         
         public event RefreshStorageSystemCompletedEventHandler RefreshStorageSystemCompleted {
             add {
-                RefreshStorageSystemCompletedEventHandler handler = this.vs;
+                RefreshStorageSystemCompletedEventHandler handler = this.refreshStorageSystemCompleted;
                 RefreshStorageSystemCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     RefreshStorageSystemCompletedEventHandler handler3 = (RefreshStorageSystemCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vs, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.refreshStorageSystemCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                RefreshStorageSystemCompletedEventHandler handler = this.vs;
+                RefreshStorageSystemCompletedEventHandler handler = this.refreshStorageSystemCompleted;
                 RefreshStorageSystemCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     RefreshStorageSystemCompletedEventHandler handler3 = (RefreshStorageSystemCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vs, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.refreshStorageSystemCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -499,22 +499,22 @@ namespace Vim25Api {
         
         public event DiscoverFcoeHbasCompletedEventHandler DiscoverFcoeHbasCompleted {
             add {
-                DiscoverFcoeHbasCompletedEventHandler handler = this.vt;
+                DiscoverFcoeHbasCompletedEventHandler handler = this.discoverFcoeHbasCompleted;
                 DiscoverFcoeHbasCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     DiscoverFcoeHbasCompletedEventHandler handler3 = (DiscoverFcoeHbasCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vt, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.discoverFcoeHbasCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                DiscoverFcoeHbasCompletedEventHandler handler = this.vt;
+                DiscoverFcoeHbasCompletedEventHandler handler = this.discoverFcoeHbasCompleted;
                 DiscoverFcoeHbasCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     DiscoverFcoeHbasCompletedEventHandler handler3 = (DiscoverFcoeHbasCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vt, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.discoverFcoeHbasCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -522,22 +522,22 @@ namespace Vim25Api {
         
         public event MarkForRemovalCompletedEventHandler MarkForRemovalCompleted {
             add {
-                MarkForRemovalCompletedEventHandler handler = this.vu;
+                MarkForRemovalCompletedEventHandler handler = this.markForRemovalCompleted;
                 MarkForRemovalCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     MarkForRemovalCompletedEventHandler handler3 = (MarkForRemovalCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vu, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.markForRemovalCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                MarkForRemovalCompletedEventHandler handler = this.vu;
+                MarkForRemovalCompletedEventHandler handler = this.markForRemovalCompleted;
                 MarkForRemovalCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     MarkForRemovalCompletedEventHandler handler3 = (MarkForRemovalCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vu, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.markForRemovalCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -545,22 +545,22 @@ namespace Vim25Api {
         
         public event FormatVffsCompletedEventHandler FormatVffsCompleted {
             add {
-                FormatVffsCompletedEventHandler handler = this.vv;
+                FormatVffsCompletedEventHandler handler = this.formatVffsCompleted;
                 FormatVffsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     FormatVffsCompletedEventHandler handler3 = (FormatVffsCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vv, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.formatVffsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                FormatVffsCompletedEventHandler handler = this.vv;
+                FormatVffsCompletedEventHandler handler = this.formatVffsCompleted;
                 FormatVffsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     FormatVffsCompletedEventHandler handler3 = (FormatVffsCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vv, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.formatVffsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
@@ -568,22 +568,22 @@ namespace Vim25Api {
         
         public event ExtendVffsCompletedEventHandler ExtendVffsCompleted {
             add {
-                ExtendVffsCompletedEventHandler handler = this.vw;
+                ExtendVffsCompletedEventHandler handler = this.extendVffsCompleted;
                 ExtendVffsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     ExtendVffsCompletedEventHandler handler3 = (ExtendVffsCompletedEventHandler)(System.Delegate.Combine(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vw, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.extendVffsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }
             remove {
-                ExtendVffsCompletedEventHandler handler = this.vw;
+                ExtendVffsCompletedEventHandler handler = this.extendVffsCompleted;
                 ExtendVffsCompletedEventHandler handler2;
                 do {
                     handler2 = handler;
                     ExtendVffsCompletedEventHandler handler3 = (ExtendVffsCompletedEventHandler)(System.Delegate.Remove(handler2, value));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.vw, handler3, handler2);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.extendVffsCompleted, handler3, handler2);
                 }
                 while ((object)handler != (object)handler2);
             }

@@ -10,260 +10,260 @@ namespace Vim25Api
         /// <remarks/>
         public event DestroyVffsCompletedEventHandler DestroyVffsCompleted {
             add {
-                this.vx = ((DestroyVffsCompletedEventHandler)(System.Delegate.Combine(this.vx, value)));
+                this.destroyVffsCompleted = ((DestroyVffsCompletedEventHandler)(System.Delegate.Combine(this.destroyVffsCompleted, value)));
             }
             remove {
-                this.vx = ((DestroyVffsCompletedEventHandler)(System.Delegate.Remove(this.vx, value)));
+                this.destroyVffsCompleted = ((DestroyVffsCompletedEventHandler)(System.Delegate.Remove(this.destroyVffsCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event MountVffsVolumeCompletedEventHandler MountVffsVolumeCompleted {
             add {
-                this.vy = ((MountVffsVolumeCompletedEventHandler)(System.Delegate.Combine(this.vy, value)));
+                this.mountVffsVolumeCompleted = ((MountVffsVolumeCompletedEventHandler)(System.Delegate.Combine(this.mountVffsVolumeCompleted, value)));
             }
             remove {
-                this.vy = ((MountVffsVolumeCompletedEventHandler)(System.Delegate.Remove(this.vy, value)));
+                this.mountVffsVolumeCompleted = ((MountVffsVolumeCompletedEventHandler)(System.Delegate.Remove(this.mountVffsVolumeCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event UnmountVffsVolumeCompletedEventHandler UnmountVffsVolumeCompleted {
             add {
-                this.vz = ((UnmountVffsVolumeCompletedEventHandler)(System.Delegate.Combine(this.vz, value)));
+                this.unmountVffsVolumeCompleted = ((UnmountVffsVolumeCompletedEventHandler)(System.Delegate.Combine(this.unmountVffsVolumeCompleted, value)));
             }
             remove {
-                this.vz = ((UnmountVffsVolumeCompletedEventHandler)(System.Delegate.Remove(this.vz, value)));
+                this.unmountVffsVolumeCompleted = ((UnmountVffsVolumeCompletedEventHandler)(System.Delegate.Remove(this.unmountVffsVolumeCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event DeleteVffsVolumeStateCompletedEventHandler DeleteVffsVolumeStateCompleted {
             add {
-                this.wa = ((DeleteVffsVolumeStateCompletedEventHandler)(System.Delegate.Combine(this.wa, value)));
+                this.deleteVffsVolumeStateCompleted = ((DeleteVffsVolumeStateCompletedEventHandler)(System.Delegate.Combine(this.deleteVffsVolumeStateCompleted, value)));
             }
             remove {
-                this.wa = ((DeleteVffsVolumeStateCompletedEventHandler)(System.Delegate.Remove(this.wa, value)));
+                this.deleteVffsVolumeStateCompleted = ((DeleteVffsVolumeStateCompletedEventHandler)(System.Delegate.Remove(this.deleteVffsVolumeStateCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event RescanVffsCompletedEventHandler RescanVffsCompleted {
             add {
-                this.wb = ((RescanVffsCompletedEventHandler)(System.Delegate.Combine(this.wb, value)));
+                this.rescanVffsCompleted = ((RescanVffsCompletedEventHandler)(System.Delegate.Combine(this.rescanVffsCompleted, value)));
             }
             remove {
-                this.wb = ((RescanVffsCompletedEventHandler)(System.Delegate.Remove(this.wb, value)));
+                this.rescanVffsCompleted = ((RescanVffsCompletedEventHandler)(System.Delegate.Remove(this.rescanVffsCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event QueryAvailableSsdsCompletedEventHandler QueryAvailableSsdsCompleted {
             add {
-                this.wc = ((QueryAvailableSsdsCompletedEventHandler)(System.Delegate.Combine(this.wc, value)));
+                this.queryAvailableSsdsCompleted = ((QueryAvailableSsdsCompletedEventHandler)(System.Delegate.Combine(this.queryAvailableSsdsCompleted, value)));
             }
             remove {
-                this.wc = ((QueryAvailableSsdsCompletedEventHandler)(System.Delegate.Remove(this.wc, value)));
+                this.queryAvailableSsdsCompleted = ((QueryAvailableSsdsCompletedEventHandler)(System.Delegate.Remove(this.queryAvailableSsdsCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event SetNFSUserCompletedEventHandler SetNFSUserCompleted {
             add {
-                this.wd = ((SetNFSUserCompletedEventHandler)(System.Delegate.Combine(this.wd, value)));
+                this.setNFSUserCompleted = ((SetNFSUserCompletedEventHandler)(System.Delegate.Combine(this.setNFSUserCompleted, value)));
             }
             remove {
-                this.wd = ((SetNFSUserCompletedEventHandler)(System.Delegate.Remove(this.wd, value)));
+                this.setNFSUserCompleted = ((SetNFSUserCompletedEventHandler)(System.Delegate.Remove(this.setNFSUserCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event ChangeNFSUserPasswordCompletedEventHandler ChangeNFSUserPasswordCompleted {
             add {
-                this.we = ((ChangeNFSUserPasswordCompletedEventHandler)(System.Delegate.Combine(this.we, value)));
+                this.changeNFSUserPasswordCompleted = ((ChangeNFSUserPasswordCompletedEventHandler)(System.Delegate.Combine(this.changeNFSUserPasswordCompleted, value)));
             }
             remove {
-                this.we = ((ChangeNFSUserPasswordCompletedEventHandler)(System.Delegate.Remove(this.we, value)));
+                this.changeNFSUserPasswordCompleted = ((ChangeNFSUserPasswordCompletedEventHandler)(System.Delegate.Remove(this.changeNFSUserPasswordCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event QueryNFSUserCompletedEventHandler QueryNFSUserCompleted {
             add {
-                this.wf = ((QueryNFSUserCompletedEventHandler)(System.Delegate.Combine(this.wf, value)));
+                this.queryNFSUserCompleted = ((QueryNFSUserCompletedEventHandler)(System.Delegate.Combine(this.queryNFSUserCompleted, value)));
             }
             remove {
-                this.wf = ((QueryNFSUserCompletedEventHandler)(System.Delegate.Remove(this.wf, value)));
+                this.queryNFSUserCompleted = ((QueryNFSUserCompletedEventHandler)(System.Delegate.Remove(this.queryNFSUserCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event ClearNFSUserCompletedEventHandler ClearNFSUserCompleted {
             add {
-                this.wg = ((ClearNFSUserCompletedEventHandler)(System.Delegate.Combine(this.wg, value)));
+                this.clearNFSUserCompleted = ((ClearNFSUserCompletedEventHandler)(System.Delegate.Combine(this.clearNFSUserCompleted, value)));
             }
             remove {
-                this.wg = ((ClearNFSUserCompletedEventHandler)(System.Delegate.Remove(this.wg, value)));
+                this.clearNFSUserCompleted = ((ClearNFSUserCompletedEventHandler)(System.Delegate.Remove(this.clearNFSUserCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event TurnDiskLocatorLedOn_TaskCompletedEventHandler TurnDiskLocatorLedOn_TaskCompleted {
             add {
-                this.wh = ((TurnDiskLocatorLedOn_TaskCompletedEventHandler)(System.Delegate.Combine(this.wh, value)));
+                this.turnDiskLocatorLedOn_TaskCompleted = ((TurnDiskLocatorLedOn_TaskCompletedEventHandler)(System.Delegate.Combine(this.turnDiskLocatorLedOn_TaskCompleted, value)));
             }
             remove {
-                this.wh = ((TurnDiskLocatorLedOn_TaskCompletedEventHandler)(System.Delegate.Remove(this.wh, value)));
+                this.turnDiskLocatorLedOn_TaskCompleted = ((TurnDiskLocatorLedOn_TaskCompletedEventHandler)(System.Delegate.Remove(this.turnDiskLocatorLedOn_TaskCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event TurnDiskLocatorLedOff_TaskCompletedEventHandler TurnDiskLocatorLedOff_TaskCompleted {
             add {
-                this.wi = ((TurnDiskLocatorLedOff_TaskCompletedEventHandler)(System.Delegate.Combine(this.wi, value)));
+                this.turnDiskLocatorLedOff_TaskCompleted = ((TurnDiskLocatorLedOff_TaskCompletedEventHandler)(System.Delegate.Combine(this.turnDiskLocatorLedOff_TaskCompleted, value)));
             }
             remove {
-                this.wi = ((TurnDiskLocatorLedOff_TaskCompletedEventHandler)(System.Delegate.Remove(this.wi, value)));
+                this.turnDiskLocatorLedOff_TaskCompleted = ((TurnDiskLocatorLedOff_TaskCompletedEventHandler)(System.Delegate.Remove(this.turnDiskLocatorLedOff_TaskCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event MarkAsSsd_TaskCompletedEventHandler MarkAsSsd_TaskCompleted {
             add {
-                this.wj = ((MarkAsSsd_TaskCompletedEventHandler)(System.Delegate.Combine(this.wj, value)));
+                this.markAsSsd_TaskCompleted = ((MarkAsSsd_TaskCompletedEventHandler)(System.Delegate.Combine(this.markAsSsd_TaskCompleted, value)));
             }
             remove {
-                this.wj = ((MarkAsSsd_TaskCompletedEventHandler)(System.Delegate.Remove(this.wj, value)));
+                this.markAsSsd_TaskCompleted = ((MarkAsSsd_TaskCompletedEventHandler)(System.Delegate.Remove(this.markAsSsd_TaskCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event MarkAsNonSsd_TaskCompletedEventHandler MarkAsNonSsd_TaskCompleted {
             add {
-                this.wk = ((MarkAsNonSsd_TaskCompletedEventHandler)(System.Delegate.Combine(this.wk, value)));
+                this.markAsNonSsd_TaskCompleted = ((MarkAsNonSsd_TaskCompletedEventHandler)(System.Delegate.Combine(this.markAsNonSsd_TaskCompleted, value)));
             }
             remove {
-                this.wk = ((MarkAsNonSsd_TaskCompletedEventHandler)(System.Delegate.Remove(this.wk, value)));
+                this.markAsNonSsd_TaskCompleted = ((MarkAsNonSsd_TaskCompletedEventHandler)(System.Delegate.Remove(this.markAsNonSsd_TaskCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event MarkAsLocal_TaskCompletedEventHandler MarkAsLocal_TaskCompleted {
             add {
-                this.wl = ((MarkAsLocal_TaskCompletedEventHandler)(System.Delegate.Combine(this.wl, value)));
+                this.markAsLocal_TaskCompleted = ((MarkAsLocal_TaskCompletedEventHandler)(System.Delegate.Combine(this.markAsLocal_TaskCompleted, value)));
             }
             remove {
-                this.wl = ((MarkAsLocal_TaskCompletedEventHandler)(System.Delegate.Remove(this.wl, value)));
+                this.markAsLocal_TaskCompleted = ((MarkAsLocal_TaskCompletedEventHandler)(System.Delegate.Remove(this.markAsLocal_TaskCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event MarkAsNonLocal_TaskCompletedEventHandler MarkAsNonLocal_TaskCompleted {
             add {
-                this.wm = ((MarkAsNonLocal_TaskCompletedEventHandler)(System.Delegate.Combine(this.wm, value)));
+                this.markAsNonLocal_TaskCompleted = ((MarkAsNonLocal_TaskCompletedEventHandler)(System.Delegate.Combine(this.markAsNonLocal_TaskCompleted, value)));
             }
             remove {
-                this.wm = ((MarkAsNonLocal_TaskCompletedEventHandler)(System.Delegate.Remove(this.wm, value)));
+                this.markAsNonLocal_TaskCompleted = ((MarkAsNonLocal_TaskCompletedEventHandler)(System.Delegate.Remove(this.markAsNonLocal_TaskCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event ConfigureVFlashResourceEx_TaskCompletedEventHandler ConfigureVFlashResourceEx_TaskCompleted {
             add {
-                this.wn = ((ConfigureVFlashResourceEx_TaskCompletedEventHandler)(System.Delegate.Combine(this.wn, value)));
+                this.configureVFlashResourceEx_TaskCompleted = ((ConfigureVFlashResourceEx_TaskCompletedEventHandler)(System.Delegate.Combine(this.configureVFlashResourceEx_TaskCompleted, value)));
             }
             remove {
-                this.wn = ((ConfigureVFlashResourceEx_TaskCompletedEventHandler)(System.Delegate.Remove(this.wn, value)));
+                this.configureVFlashResourceEx_TaskCompleted = ((ConfigureVFlashResourceEx_TaskCompletedEventHandler)(System.Delegate.Remove(this.configureVFlashResourceEx_TaskCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event HostConfigureVFlashResourceCompletedEventHandler HostConfigureVFlashResourceCompleted {
             add {
-                this.wo = ((HostConfigureVFlashResourceCompletedEventHandler)(System.Delegate.Combine(this.wo, value)));
+                this.hostConfigureVFlashResourceCompleted = ((HostConfigureVFlashResourceCompletedEventHandler)(System.Delegate.Combine(this.hostConfigureVFlashResourceCompleted, value)));
             }
             remove {
-                this.wo = ((HostConfigureVFlashResourceCompletedEventHandler)(System.Delegate.Remove(this.wo, value)));
+                this.hostConfigureVFlashResourceCompleted = ((HostConfigureVFlashResourceCompletedEventHandler)(System.Delegate.Remove(this.hostConfigureVFlashResourceCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event HostRemoveVFlashResourceCompletedEventHandler HostRemoveVFlashResourceCompleted {
             add {
-                this.wp = ((HostRemoveVFlashResourceCompletedEventHandler)(System.Delegate.Combine(this.wp, value)));
+                this.hostRemoveVFlashResourceCompleted = ((HostRemoveVFlashResourceCompletedEventHandler)(System.Delegate.Combine(this.hostRemoveVFlashResourceCompleted, value)));
             }
             remove {
-                this.wp = ((HostRemoveVFlashResourceCompletedEventHandler)(System.Delegate.Remove(this.wp, value)));
+                this.hostRemoveVFlashResourceCompleted = ((HostRemoveVFlashResourceCompletedEventHandler)(System.Delegate.Remove(this.hostRemoveVFlashResourceCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event HostConfigVFlashCacheCompletedEventHandler HostConfigVFlashCacheCompleted {
             add {
-                this.wq = ((HostConfigVFlashCacheCompletedEventHandler)(System.Delegate.Combine(this.wq, value)));
+                this.hostConfigVFlashCacheCompleted = ((HostConfigVFlashCacheCompletedEventHandler)(System.Delegate.Combine(this.hostConfigVFlashCacheCompleted, value)));
             }
             remove {
-                this.wq = ((HostConfigVFlashCacheCompletedEventHandler)(System.Delegate.Remove(this.wq, value)));
+                this.hostConfigVFlashCacheCompleted = ((HostConfigVFlashCacheCompletedEventHandler)(System.Delegate.Remove(this.hostConfigVFlashCacheCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event HostGetVFlashModuleDefaultConfigCompletedEventHandler HostGetVFlashModuleDefaultConfigCompleted {
             add {
-                this.wr = ((HostGetVFlashModuleDefaultConfigCompletedEventHandler)(System.Delegate.Combine(this.wr, value)));
+                this.hostGetVFlashModuleDefaultConfigCompleted = ((HostGetVFlashModuleDefaultConfigCompletedEventHandler)(System.Delegate.Combine(this.hostGetVFlashModuleDefaultConfigCompleted, value)));
             }
             remove {
-                this.wr = ((HostGetVFlashModuleDefaultConfigCompletedEventHandler)(System.Delegate.Remove(this.wr, value)));
+                this.hostGetVFlashModuleDefaultConfigCompleted = ((HostGetVFlashModuleDefaultConfigCompletedEventHandler)(System.Delegate.Remove(this.hostGetVFlashModuleDefaultConfigCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event UpdateIpConfigCompletedEventHandler UpdateIpConfigCompleted {
             add {
-                this.ws = ((UpdateIpConfigCompletedEventHandler)(System.Delegate.Combine(this.ws, value)));
+                this.updateIpConfigCompleted = ((UpdateIpConfigCompletedEventHandler)(System.Delegate.Combine(this.updateIpConfigCompleted, value)));
             }
             remove {
-                this.ws = ((UpdateIpConfigCompletedEventHandler)(System.Delegate.Remove(this.ws, value)));
+                this.updateIpConfigCompleted = ((UpdateIpConfigCompletedEventHandler)(System.Delegate.Remove(this.updateIpConfigCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event SelectVnicCompletedEventHandler SelectVnicCompleted {
             add {
-                this.wt = ((SelectVnicCompletedEventHandler)(System.Delegate.Combine(this.wt, value)));
+                this.selectVnicCompleted = ((SelectVnicCompletedEventHandler)(System.Delegate.Combine(this.selectVnicCompleted, value)));
             }
             remove {
-                this.wt = ((SelectVnicCompletedEventHandler)(System.Delegate.Remove(this.wt, value)));
+                this.selectVnicCompleted = ((SelectVnicCompletedEventHandler)(System.Delegate.Remove(this.selectVnicCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event DeselectVnicCompletedEventHandler DeselectVnicCompleted {
             add {
-                this.wu = ((DeselectVnicCompletedEventHandler)(System.Delegate.Combine(this.wu, value)));
+                this.deselectVnicCompleted = ((DeselectVnicCompletedEventHandler)(System.Delegate.Combine(this.deselectVnicCompleted, value)));
             }
             remove {
-                this.wu = ((DeselectVnicCompletedEventHandler)(System.Delegate.Remove(this.wu, value)));
+                this.deselectVnicCompleted = ((DeselectVnicCompletedEventHandler)(System.Delegate.Remove(this.deselectVnicCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event QueryNetConfigCompletedEventHandler QueryNetConfigCompleted {
             add {
-                this.wv = ((QueryNetConfigCompletedEventHandler)(System.Delegate.Combine(this.wv, value)));
+                this.queryNetConfigCompleted = ((QueryNetConfigCompletedEventHandler)(System.Delegate.Combine(this.queryNetConfigCompleted, value)));
             }
             remove {
-                this.wv = ((QueryNetConfigCompletedEventHandler)(System.Delegate.Remove(this.wv, value)));
+                this.queryNetConfigCompleted = ((QueryNetConfigCompletedEventHandler)(System.Delegate.Remove(this.queryNetConfigCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event SelectVnicForNicTypeCompletedEventHandler SelectVnicForNicTypeCompleted {
             add {
-                this.ww = ((SelectVnicForNicTypeCompletedEventHandler)(System.Delegate.Combine(this.ww, value)));
+                this.selectVnicForNicTypeCompleted = ((SelectVnicForNicTypeCompletedEventHandler)(System.Delegate.Combine(this.selectVnicForNicTypeCompleted, value)));
             }
             remove {
-                this.ww = ((SelectVnicForNicTypeCompletedEventHandler)(System.Delegate.Remove(this.ww, value)));
+                this.selectVnicForNicTypeCompleted = ((SelectVnicForNicTypeCompletedEventHandler)(System.Delegate.Remove(this.selectVnicForNicTypeCompleted, value)));
             }
         }
     }

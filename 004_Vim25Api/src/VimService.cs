@@ -8,133 +8,133 @@ namespace Vim25Api
     public partial class VimService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         public event QueryHostConnectionInfoCompletedEventHandler QueryHostConnectionInfoCompleted {
-            add { this.ek += value; }
-            remove { this.ek -= value; }
+            add { this.queryHostConnectionInfoCompleted += value; }
+            remove { this.queryHostConnectionInfoCompleted -= value; }
         }
         
         public event UpdateSystemResourcesCompletedEventHandler UpdateSystemResourcesCompleted {
-            add { this.el += value; }
-            remove { this.el -= value; }
+            add { this.updateSystemResourcesCompleted += value; }
+            remove { this.updateSystemResourcesCompleted -= value; }
         }
         
         public event UpdateSystemSwapConfigurationCompletedEventHandler UpdateSystemSwapConfigurationCompleted {
-            add { this.em += value; }
-            remove { this.em -= value; }
+            add { this.updateSystemSwapConfigurationCompleted += value; }
+            remove { this.updateSystemSwapConfigurationCompleted -= value; }
         }
         
         public event ReconnectHost_TaskCompletedEventHandler ReconnectHost_TaskCompleted {
-            add { this.en += value; }
-            remove { this.en -= value; }
+            add { this.reconnectHost_TaskCompleted += value; }
+            remove { this.reconnectHost_TaskCompleted -= value; }
         }
         
         public event DisconnectHost_TaskCompletedEventHandler DisconnectHost_TaskCompleted {
-            add { this.eo += value; }
-            remove { this.eo -= value; }
+            add { this.disconnectHost_TaskCompleted += value; }
+            remove { this.disconnectHost_TaskCompleted -= value; }
         }
         
         public event EnterMaintenanceMode_TaskCompletedEventHandler EnterMaintenanceMode_TaskCompleted {
-            add { this.ep += value; }
-            remove { this.ep -= value; }
+            add { this.enterMaintenanceMode_TaskCompleted += value; }
+            remove { this.enterMaintenanceMode_TaskCompleted -= value; }
         }
         
         public event ExitMaintenanceMode_TaskCompletedEventHandler ExitMaintenanceMode_TaskCompleted {
-            add { this.eq += value; }
-            remove { this.eq -= value; }
+            add { this.exitMaintenanceMode_TaskCompleted += value; }
+            remove { this.exitMaintenanceMode_TaskCompleted -= value; }
         }
         
         public event RebootHost_TaskCompletedEventHandler RebootHost_TaskCompleted {
-            add { this.er += value; }
-            remove { this.er -= value; }
+            add { this.rebootHost_TaskCompleted += value; }
+            remove { this.rebootHost_TaskCompleted -= value; }
         }
         
         public event ShutdownHost_TaskCompletedEventHandler ShutdownHost_TaskCompleted {
-            add { this.es += value; }
-            remove { this.es -= value; }
+            add { this.shutdownHost_TaskCompleted += value; }
+            remove { this.shutdownHost_TaskCompleted -= value; }
         }
         
         public event PowerDownHostToStandBy_TaskCompletedEventHandler PowerDownHostToStandBy_TaskCompleted {
-            add { this.et += value; }
-            remove { this.et -= value; }
+            add { this.powerDownHostToStandBy_TaskCompleted += value; }
+            remove { this.powerDownHostToStandBy_TaskCompleted -= value; }
         }
         
         public event PowerUpHostFromStandBy_TaskCompletedEventHandler PowerUpHostFromStandBy_TaskCompleted {
-            add { this.eu += value; }
-            remove { this.eu -= value; }
+            add { this.powerUpHostFromStandBy_TaskCompleted += value; }
+            remove { this.powerUpHostFromStandBy_TaskCompleted -= value; }
         }
         
         public event QueryMemoryOverheadCompletedEventHandler QueryMemoryOverheadCompleted {
-            add { this.ev += value; }
-            remove { this.ev -= value; }
+            add { this.queryMemoryOverheadCompleted += value; }
+            remove { this.queryMemoryOverheadCompleted -= value; }
         }
         
         public event QueryMemoryOverheadExCompletedEventHandler QueryMemoryOverheadExCompleted {
-            add { this.ew += value; }
-            remove { this.ew -= value; }
+            add { this.queryMemoryOverheadExCompleted += value; }
+            remove { this.queryMemoryOverheadExCompleted -= value; }
         }
         
         public event ReconfigureHostForDAS_TaskCompletedEventHandler ReconfigureHostForDAS_TaskCompleted {
-            add { this.ex += value; }
-            remove { this.ex -= value; }
+            add { this.reconfigureHostForDAS_TaskCompleted += value; }
+            remove { this.reconfigureHostForDAS_TaskCompleted -= value; }
         }
         
         public event UpdateFlagsCompletedEventHandler UpdateFlagsCompleted {
-            add { this.ey += value; }
-            remove { this.ey -= value; }
+            add { this.updateFlagsCompleted += value; }
+            remove { this.updateFlagsCompleted -= value; }
         }
         
         public event EnterLockdownModeCompletedEventHandler EnterLockdownModeCompleted {
-            add { this.ez += value; }
-            remove { this.ez -= value; }
+            add { this.enterLockdownModeCompleted += value; }
+            remove { this.enterLockdownModeCompleted -= value; }
         }
         
         public event ExitLockdownModeCompletedEventHandler ExitLockdownModeCompleted {
-            add { this.fa += value; }
-            remove { this.fa -= value; }
+            add { this.exitLockdownModeCompleted += value; }
+            remove { this.exitLockdownModeCompleted -= value; }
         }
         
         public event AcquireCimServicesTicketCompletedEventHandler AcquireCimServicesTicketCompleted {
-            add { this.fb += value; }
-            remove { this.fb -= value; }
+            add { this.acquireCimServicesTicketCompleted += value; }
+            remove { this.acquireCimServicesTicketCompleted -= value; }
         }
         
         public event UpdateIpmiCompletedEventHandler UpdateIpmiCompleted {
-            add { this.fc += value; }
-            remove { this.fc -= value; }
+            add { this.updateIpmiCompleted += value; }
+            remove { this.updateIpmiCompleted -= value; }
         }
         
         public event RetrieveHardwareUptimeCompletedEventHandler RetrieveHardwareUptimeCompleted {
-            add { this.fd += value; }
-            remove { this.fd -= value; }
+            add { this.retrieveHardwareUptimeCompleted += value; }
+            remove { this.retrieveHardwareUptimeCompleted -= value; }
         }
         
         public event HttpNfcLeaseGetManifestCompletedEventHandler HttpNfcLeaseGetManifestCompleted {
-            add { this.fe += value; }
-            remove { this.fe -= value; }
+            add { this.httpNfcLeaseGetManifestCompleted += value; }
+            remove { this.httpNfcLeaseGetManifestCompleted -= value; }
         }
         
         public event HttpNfcLeaseCompleteCompletedEventHandler HttpNfcLeaseCompleteCompleted {
-            add { this.ff += value; }
-            remove { this.ff -= value; }
+            add { this.httpNfcLeaseCompleteCompleted += value; }
+            remove { this.httpNfcLeaseCompleteCompleted -= value; }
         }
         
         public event HttpNfcLeaseAbortCompletedEventHandler HttpNfcLeaseAbortCompleted {
-            add { this.fg += value; }
-            remove { this.fg -= value; }
+            add { this.httpNfcLeaseAbortCompleted += value; }
+            remove { this.httpNfcLeaseAbortCompleted -= value; }
         }
         
         public event HttpNfcLeaseProgressCompletedEventHandler HttpNfcLeaseProgressCompleted {
-            add { this.fh += value; }
-            remove { this.fh -= value; }
+            add { this.httpNfcLeaseProgressCompleted += value; }
+            remove { this.httpNfcLeaseProgressCompleted -= value; }
         }
         
         public event InstallIoFilter_TaskCompletedEventHandler InstallIoFilter_TaskCompleted {
-            add { this.fi += value; }
-            remove { this.fi -= value; }
+            add { this.installIoFilter_TaskCompleted += value; }
+            remove { this.installIoFilter_TaskCompleted -= value; }
         }
         
         public event UninstallIoFilter_TaskCompletedEventHandler UninstallIoFilter_TaskCompleted {
-            add { this.fj += value; }
-            remove { this.fj -= value; }
+            add { this.uninstallIoFilter_TaskCompleted += value; }
+            remove { this.uninstallIoFilter_TaskCompleted -= value; }
         }
     }
 }
