@@ -3,7 +3,6 @@ using EmergencyShutdown.Shared.MVVM.Models;
 using Newtonsoft.Json;
 
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net.Mail;
 using System.Reflection;
@@ -50,8 +49,7 @@ namespace EmergencyShutdown.Shared.Mailing
         {
             template = template.Replace("[[DateTime]]", _postedAt?.ToString() ?? DateTime.Now.ToString());
 
-            List<PropertyInfo> properties = new List<PropertyInfo>(_obj.GetType().GetProperties());
-            foreach (PropertyInfo property in properties)
+            foreach (PropertyInfo property in _obj.GetType().GetProperties())
             {
                 if (property.Name == "Item")
                 {

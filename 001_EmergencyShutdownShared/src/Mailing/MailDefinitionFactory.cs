@@ -41,17 +41,15 @@ namespace EmergencyShutdown.Shared.Mailing
         {
             LogHandler.Log.Debug($"Try to create a mail defintion for the mail event '{mailEvent}'");
 
-            FileInfo jsonFileInfo = new FileInfo(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), $"Mailing\\Templates\\en-US\\{mailEvent.ToString()}.json"));
+            FileInfo jsonFileInfo = new FileInfo(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), $"Mailing\\Templates\\en-US\\{mailEvent}.json"));
             LogHandler.Log.Debug($"Loading mail definition from '{jsonFileInfo.FullName}'");
 
             if (!jsonFileInfo.Exists)
             {
-                throw new NotImplementedException($"Mail event '{mailEvent.ToString()}' not implemented. There is no such JSON template file.");
+                throw new NotImplementedException($"Mail event '{mailEvent}' not implemented. There is no such JSON template file.");
             }
 
-            MailDefinition mailDefinition = new MailDefinition(jsonFileInfo, obj, postedAt);
-
-            return mailDefinition;
+            return new MailDefinition(jsonFileInfo, obj, postedAt);
         }
     }
 }

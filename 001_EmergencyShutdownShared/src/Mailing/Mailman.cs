@@ -48,7 +48,7 @@ namespace EmergencyShutdown.Shared.Mailing
                 _smtpClient = new SmtpClient
                 {
                     Host = _settings.SmtpServerAddress,
-                    Port = (int)_settings.SmtpPort,
+                    Port = _settings.SmtpPort,
                     DeliveryMethod = SmtpDeliveryMethod.Network,
                     EnableSsl = _settings.SmtpEnableSsl,
                     Timeout = _settings.SmtpClientTimeout

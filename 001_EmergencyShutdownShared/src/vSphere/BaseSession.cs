@@ -215,7 +215,7 @@ namespace EmergencyShutdown.Shared.vSphere {
                 try {
                     LogHandler.Log.Debug($"Creating filters for '{UserSession.key}'");
 
-                    var propertyFilterSpec = new PropertyFilterSpec() {
+                    var sessionManagerFilterSpec = new PropertyFilterSpec() {
                         propSet = new PropertySpec[1] {
                             new PropertySpec {
                                 type = "SessionManager",
@@ -231,7 +231,7 @@ namespace EmergencyShutdown.Shared.vSphere {
                     };
 
                     var createSessionManagerFilterTask = Task.Factory.FromAsync(
-                        (callback, o) => VimService.BeginCreateFilter(ServiceContent.propertyCollector, propertyFilterSpec, true, callback, o),
+                        (callback, o) => VimService.BeginCreateFilter(ServiceContent.propertyCollector, sessionManagerFilterSpec, true, callback, o),
                         VimService.EndCreateFilter,
                         null);
 
@@ -239,27 +239,27 @@ namespace EmergencyShutdown.Shared.vSphere {
                         name = "RetrieveVirtualMachines"
                     };
 
-                    var ts = new TraversalSpec {
+                    var folderTraversalSpec = new TraversalSpec {
                         name = retrieveVirtualMachinesSelectionSpec.name,
                         path = "childEntity",
                         type = "Folder"
                     };
 
-                    var ts2 = new TraversalSpec {
+                    var datacenterTraversalSpec = new TraversalSpec {
                         path = "vmFolder",
                         selectSet = new[] { retrieveVirtualMachinesSelectionSpec },
                         type = "Datacenter"
                     };
 
-                    var ts3 = new TraversalSpec {
+                    var childFolderTraversalSpec = new TraversalSpec {
                         selectSet = new[] { retrieveVirtualMachinesSelectionSpec },
                         path = "childEntity",
                         type = "Folder"
                     };
 
-                    ts.selectSet = new SelectionSpec[3] { retrieveVirtualMachinesSelectionSpec, ts2, ts3 };
+                    folderTraversalSpec.selectSet = new SelectionSpec[3] { retrieveVirtualMachinesSelectionSpec, datacenterTraversalSpec, childFolderTraversalSpec };
 
-                    var propertyFilterSpec2 = new PropertyFilterSpec() {
+                    var virtualMachinesFilterSpec = new PropertyFilterSpec() {
                         propSet = new PropertySpec[1] {
                             new PropertySpec {
                                 type = "VirtualMachine",
@@ -270,13 +270,13 @@ namespace EmergencyShutdown.Shared.vSphere {
                         objectSet = new ObjectSpec[1] {
                             new ObjectSpec() {
                                 obj = ServiceContent.rootFolder,
-                                selectSet = new[] { ts }
+                                selectSet = new[] { folderTraversalSpec }
                             }
                         }
                     };
 
                     var createVirtualMachinesFilterTask = Task.Factory.FromAsync(
-                        (callback, o) => VimService.BeginCreateFilter(ServiceContent.propertyCollector, propertyFilterSpec2, true, callback, o),
+                        (callback, o) => VimService.BeginCreateFilter(ServiceContent.propertyCollector, virtualMachinesFilterSpec, true, callback, o),
                         VimService.EndCreateFilter,
                         null);
 

@@ -126,8 +126,7 @@ namespace EmergencyShutdown.Shared.MVVM.Models {
 
                 if (verboseDataHandler != null) {
                     powerShell.Streams.Verbose.DataAdded += (sender, e) => verboseDataHandler.Invoke (sender, e);
-                    var verbosePreferenceString = $"$VerbosePreference='continue';";
-                    powerShell.AddScript (verbosePreferenceString);
+                    powerShell.AddScript ("$VerbosePreference='continue';");
                     powerShell.Invoke ();
                     powerShell.Commands.Clear ();
                 }

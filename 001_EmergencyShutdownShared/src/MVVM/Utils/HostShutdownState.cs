@@ -31,15 +31,13 @@ namespace EmergencyShutdown.Shared.MVVM.Utils {
         }
 
         public bool IsLaterOrSame(HostShutdownState other) {
-            Func<HostShutdownState, int> f = (hss) =>
+            Func<HostShutdownState, int> rank = (hss) =>
                 (int)hss.TierSectionState * (int)Math.Pow(16, 0) +
                 (int)hss.TierSection      * (int)Math.Pow(16, 1) +
                 (int)hss.Tier             * (int)Math.Pow(16, 2) +
                 (int)hss.State            * (int)Math.Pow(16, 3)
             ;
-            var thisValue = f(this);
-            var otherValue = f(other);
-            return thisValue >= otherValue;
+            return rank(this) >= rank(other);
         }
 
     }
