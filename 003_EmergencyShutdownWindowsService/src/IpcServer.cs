@@ -25,14 +25,14 @@ namespace EmergencyShutdown.WindowsService
                 // send all tasks
                 LogHandler.Log.Debug("A client connected to the server");
 
-                foreach (var taskWithCancellationTokenSource in HypnOsTaskManager.UpsTaskDictionary)
-                    PushMessage(Message.CommandType.Update, taskWithCancellationTokenSource.Key);
-                foreach (var taskWithCancellationTokenSource in HypnOsTaskManager.HostTaskDictionary)
-                    PushMessage(Message.CommandType.Update, taskWithCancellationTokenSource.Key);
-                foreach (var taskWithCancellationTokenSource in HypnOsTaskManager.VirtualCenterTaskDictionary)
-                    PushMessage(Message.CommandType.Update, taskWithCancellationTokenSource.Key);
-                foreach (var taskWithCancellationTokenSource in HypnOsTaskManager.PhysicalHostShutdownTaskDictionary)
-                    PushMessage(Message.CommandType.Update, taskWithCancellationTokenSource.Key);
+                foreach (var entry in HypnOsTaskManager.UpsTaskDictionary)
+                    PushMessage(Message.CommandType.Update, entry.Key);
+                foreach (var entry in HypnOsTaskManager.HostTaskDictionary)
+                    PushMessage(Message.CommandType.Update, entry.Key);
+                foreach (var entry in HypnOsTaskManager.VirtualCenterTaskDictionary)
+                    PushMessage(Message.CommandType.Update, entry.Key);
+                foreach (var entry in HypnOsTaskManager.PhysicalHostShutdownTaskDictionary)
+                    PushMessage(Message.CommandType.Update, entry.Key);
 
                 LogHandler.Log.Debug("Sent all objects to the client");
             };

@@ -1069,8 +1069,8 @@ namespace EmergencyShutdown.WindowsService
 
             using (HypnOsContext dbContext = new HypnOsContext())
             {
-                VirtualMachine vmTemp = dbContext.VirtualMachines.SingleOrDefault(i => i.Uuid == new Guid(vm.Attributes["summary.config.instanceUuid"].ToString()));//DB doesn't need MoRef (currently) so true Uuid
-                if (vmTemp== null)
+                VirtualMachine dbVm = dbContext.VirtualMachines.SingleOrDefault(i => i.Uuid == new Guid(vm.Attributes["summary.config.instanceUuid"].ToString()));//DB doesn't need MoRef (currently) so true Uuid
+                if (dbVm == null)
                 {
                     LogHandler.Log.Info($"New virtual machine detected. ({string.Join(", ", vm.Attributes.Select(x => $"{x.Key}: {x.Value?.ToString()}"))})");
                     //Create entry with default values and save new tier
@@ -1086,18 +1086,18 @@ namespace EmergencyShutdown.WindowsService
                 }
                 else
                 {
-                    if (vmTemp.ShutdownTier != currentTier)
+                    if (dbVm.ShutdownTier != currentTier)
                     {
-                        currentTier = vmTemp.ShutdownTier;
-                        vm.Attributes["ShutdownTier"] = vmTemp.ShutdownTier;//Message into memory to display updated tier
+                        currentTier = dbVm.ShutdownTier;
+                        vm.Attributes["ShutdownTier"] = dbVm.ShutdownTier;//Message into memory to display updated tier
                         uiRefreshChange = true;
                     }
 
-                    if (vmTemp.Name != vm.Attributes["name"].ToString())
+                    if (dbVm.Name != vm.Attributes["name"].ToString())
                     {
                         LogHandler.Log.Info($"Virtual machine name change detected. ({string.Join(", ", vm.Attributes.Select(x => $"{x.Key}: {x.Value?.ToString()}"))})");
                         //Update name of VM in DB
-                        vmTemp.Name = vm.Attributes["name"].ToString();
+                        dbVm.Name = vm.Attributes["name"].ToString();
                         databaseChange = true;
                     }
                 }
@@ -1279,8 +1279,7 @@ namespace EmergencyShutdown.WindowsService
 
                 if (!dbContext.Settings.Any())
                 {
-                    Settings newSetting = new Settings();
-                    newSetting.AddOrUpdate();
+                    new Settings().AddOrUpdate();
                 }
             }
 

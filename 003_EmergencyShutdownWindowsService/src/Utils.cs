@@ -69,7 +69,7 @@ namespace EmergencyShutdown.WindowsService
         /// <returns></returns>
         public static async Task WrapScriptTaskWithTimeout(Script script, Task scriptTask, int timeoutInSeconds = int.MaxValue)
         {
-            int secondsToWaitForScript = Math.Min(timeoutInSeconds, (int)script.ExecutionWaitPeriodInSeconds);
+            int secondsToWaitForScript = Math.Min(timeoutInSeconds, script.ExecutionWaitPeriodInSeconds);
             if (await Task.WhenAny(scriptTask, Task.Delay(secondsToWaitForScript * 1000)) != scriptTask)
             {
                 //script task has NOT finished execution -> flag as timeout

@@ -18,14 +18,14 @@ namespace EmergencyShutdown.WindowsService.Monitoring
         protected override bool IsExistingSessionConnected()
         {
             var host = (Host)CredentialsWithUrlInstance;
-            var hostTask = HypnOsTaskManager.HostTaskDictionary.Keys.FirstOrDefault(h =>
+            var taskHost = HypnOsTaskManager.HostTaskDictionary.Keys.FirstOrDefault(h =>
                 h.InternetProtocolAddress == host.InternetProtocolAddress);
-            if (hostTask == null)
+            if (taskHost == null)
             {
                 return false;
             }
 
-            return hostTask.State == Host.HostState.Connected;
+            return taskHost.State == Host.HostState.Connected;
         }
     }
 }

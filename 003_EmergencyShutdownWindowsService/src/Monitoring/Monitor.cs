@@ -6,7 +6,6 @@ using System;
 using System.Threading.Tasks;
 using EmergencyShutdown.Shared.Mailing;
 using Vim25Api;
-using VimApi = Vim25Api.ManagedObjectReference;
 
 namespace EmergencyShutdown.WindowsService.Monitoring
 {

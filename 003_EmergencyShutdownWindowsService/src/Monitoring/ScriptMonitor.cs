@@ -49,10 +49,10 @@ namespace EmergencyShutdown.WindowsService.Monitoring
             }
 
             //run
-            var possibleErrors = Shared.MVVM.Models.Script.GenerateErrorDataHandler(scriptIdentifier);
+            var errorDataHandler = Shared.MVVM.Models.Script.GenerateErrorDataHandler(scriptIdentifier);
 
             var scriptCancellationTokenSource = new CancellationTokenSource();
-            var scriptTask = Shared.MVVM.Models.Script.RunAsync(Script.TestScriptPath, scriptCancellationTokenSource.Token, possibleErrors);
+            var scriptTask = Shared.MVVM.Models.Script.RunAsync(Script.TestScriptPath, scriptCancellationTokenSource.Token, errorDataHandler);
 
             int monitoringTaskScriptWaitPeriodInMilliseconds = Pendulum.Settings.MonitoringTaskTestScriptWaitPeriodInMinutes * 60 * 1000;
             if (await Task.WhenAny(scriptTask, Task.Delay(monitoringTaskScriptWaitPeriodInMilliseconds)) != scriptTask)
